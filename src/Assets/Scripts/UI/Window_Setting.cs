@@ -1,0 +1,72 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace LorneRa
+{
+	public class Window_Setting : WindowBase 
+	{
+        public Image m_Sound;
+
+        public Text m_LanguageText;
+
+        public Sprite[] m_SoundSprites;
+
+        public override void Init(WindowName Name)
+        {
+            base.Init(Name);
+
+            m_LanguageText.text = LanguageManager.Instance.GetText("10000");
+            
+            if (!GameDataManager.IsOpenSound)
+            {                
+                m_Sound.sprite = m_SoundSprites[1];                
+            }               
+            else
+            {
+                m_Sound.sprite = m_SoundSprites[0];
+            }
+        }
+
+        public void Btn_SoundClick()
+        {
+            if (GameDataManager.IsOpenSound)
+            {
+                GameDataManager.IsOpenSound = false;
+                m_Sound.sprite = m_SoundSprites[1];
+                SoundManager.Instance.StopSound();                
+            }
+            else
+            {
+                GameDataManager.IsOpenSound = true;
+                m_Sound.sprite = m_SoundSprites[0];
+                SoundManager.Instance.StartSound();
+                SoundManager.Instance.PlayEffect(SoundName.common_button);
+                SoundManager.Instance.PlayBGM(SoundName.Bgm_Normal);
+            }
+        }
+
+
+        /// <summary>
+        /// 点击切换语言
+        /// </summary>
+        public void Btn_LanguageClick()
+        {
+            
+            switch (GameDataManager.Language)
+            {
+                case 1:  //当前中文
+                    GameDataManager.Language = 2;
+                    break;
+                case 2:
+                    GameDataManager.Language = 6;
+                    break;
+                case 6:
+                    GameDataManager.Language = 1;
+                    break;
+            }                                            
+            LanguageManager.Instance.GetLanguageInfo();
+            m_LanguageText.text = LanguageManager.Instance.GetText("100");
+        }
+
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class MTest : MonoBehaviour
+{
+    void Start()
+    {
+
+    }
+
+}

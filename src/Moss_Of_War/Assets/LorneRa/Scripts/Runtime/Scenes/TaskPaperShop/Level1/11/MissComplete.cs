@@ -1,0 +1,70 @@
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.UI;
+
+
+namespace LorneRa
+{
+    public class MissComplete : MonoBehaviour
+    {
+        public Person ManRect;
+        public Image[] People;
+        public Image[] Notes;
+        public bool isShowNotes = true;
+
+        Vector3[] m_Notes = new Vector3[4];
+        Vector3[] m_Notes1 = new Vector3[4];
+        Vector3[] m_Notes2 = new Vector3[4];
+        void Start()
+        {
+            NotesAround(Notes[0].rectTransform, m_Notes);
+            NotesAround(Notes[1].rectTransform, m_Notes, 25, 50, 3);
+            NotesAround(Notes[2].rectTransform, m_Notes, 15, 40, 2);
+        }
+
+        public void NotesAround(RectTransform Note, Vector3[] NotesV3, float X = 30, float Y = 60, float Time = 2)
+        {
+            NotesV3[0] = new Vector3(Note.anchoredPosition.x + X, Note.anchoredPosition.y - X);
+            NotesV3[1] = new Vector3(Note.anchoredPosition.x, Note.anchoredPosition.y - Y);
+            NotesV3[2] = new Vector3(Note.anchoredPosition.x - X, Note.anchoredPosition.y - X);
+            NotesV3[3] = new Vector3(Note.anchoredPosition.x, Note.anchoredPosition.y);
+
+            Note.DOLocalPath(NotesV3, Time, PathType.Linear, PathMode.TopDown2D, 10).SetEase(Ease.Linear).SetLoops(-1, LoopType.Restart);
+        }
+
+        public void Complete()
+        {
+            if (isShowNotes)
+            {
+                for (int i = 0; i < Notes.Length; i++)
+                {
+                    Notes[i].Show();
+                }
+                CoroutineManager.Instance.DelayStart(1, delegate
+                {
+                    ManRect.SetActive(true);
+                    ManRect.DoRun(new Vector2(0, ManRect.GetComponent<RectTransform>().anchoredPosition.y), 1.5f, delegate
+                    {
+                        ManRect.SetActive(false);
+                        for (int i = 0; i < People.Length; i++)
+                        {
+                            People[i].SetActive(true);
+                        }
+                    });
+                });
+            }
+            else
+            {
+                ManRect.SetActive(true);
+                ManRect.DoRun(new Vector2(0, ManRect.GetComponent<RectTransform>().anchoredPosition.y), 1.5f, delegate
+                {
+                    ManRect.SetActive(false);
+                    for (int i = 0; i < People.Length; i++)
+                    {
+                        People[i].SetActive(true);
+                    }
+                });
+            }
+        }
+    }
+}

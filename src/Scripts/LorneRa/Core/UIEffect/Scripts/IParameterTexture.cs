@@ -1,0 +1,9 @@
+namespace Coffee.UIExtensions
+{
+    public interface IParameterTexture
+    {
+        int parameterIndex { get; set; }
+
+        ParameterTexture ptex { get; }
+    }
+}
