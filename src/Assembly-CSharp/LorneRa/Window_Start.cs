@@ -600,9 +600,9 @@ namespace LorneRa
         public void Btn_LockMission()
         {
             PlayerPrefs.DeleteAll();
-            FileManager.DeleteFile("GameTips");
-            FileManager.DeleteFile("Setting");
-            FileManager.DeleteFile("Collect");
+            FileUtils.DeleteFile("GameTips");
+            FileUtils.DeleteFile("Setting");
+            FileUtils.DeleteFile("Collect");
             Debug.Log("已删除数据");
         }
 

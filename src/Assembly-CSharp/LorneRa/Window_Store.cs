@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using AppStore;
 using UnityEngine.UI;
 
 namespace LorneRa

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using EVVANOR;
+using Norvario.SDK;
 using UnityEngine;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System;
 using UnityEngine;
-using EVVANOR;
+using Norvario.SDK;
 using UnityEngine.UI;
 
 /// <summary>

@@ -257,7 +257,7 @@ namespace LorneRa
             if (Floating)
             {
                 Item.m_Icon.enabled = Item.m_Trigger.enabled = false;
-                CoroutineManager.Instance.DelayStart(() => { FloatingImage(Item); });
+                DelayCallAction.Instance.DelayStart(() => { FloatingImage(Item); });
                 SoundManager.Instance.PlayEffect(SoundName.common_pickup);
             }
 
@@ -272,7 +272,7 @@ namespace LorneRa
             if (Floating)
             {
                 Item.m_Icon.enabled = Item.m_Trigger.enabled = false;
-                CoroutineManager.Instance.DelayStart(() => { FloatingImage(Item); });
+                DelayCallAction.Instance.DelayStart(() => { FloatingImage(Item); });
                 SoundManager.Instance.PlayEffect(SoundName.common_pickup);
             }
 
@@ -420,7 +420,7 @@ namespace LorneRa
             if (Floating)
             {
                 Item.m_Icon.enabled = Item.m_Trigger.enabled = false;
-                CoroutineManager.Instance.DelayStart(() => { FloatingImage(Item); });
+                DelayCallAction.Instance.DelayStart(() => { FloatingImage(Item); });
             }
 
         }
@@ -683,7 +683,6 @@ namespace LorneRa
                 m_PropCloseMask.enabled = true;
             }
 
-            if (MissionManager.Instance.m_MissionNow.m_MissionName != MissionName.MainHall)
             {
                 GameDataManager.GamePause(0, true);
             }
@@ -696,7 +695,6 @@ namespace LorneRa
 
         public void ClosePropInfo()
         {
-            if (MissionManager.Instance.m_MissionNow.m_MissionName != MissionName.MainHall)
             {
                 GameDataManager.GamePause(1, true);
             }

@@ -33,7 +33,7 @@ namespace LorneRa {
                     }
                     if (m_showHideImage != null) {
                         m_showHideImage.Visiable();
-                        CoroutineManager.Instance.DelayStart(4, () => {
+                        DelayCallAction.Instance.DelayStart(4, () => {
                             m_showHideImage.InVisiable();
                         });
                     }

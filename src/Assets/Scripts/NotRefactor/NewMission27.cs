@@ -182,7 +182,7 @@ namespace LorneRa
             if(Bag.IsSelect("M3XiangJiaoShouTao"))
             {
                 Bag.UseItem();
-                Bag.PopAddItem("M15DaZheBiaoQian",canEx:true,isAddIconShow:true);
+                Bag.PopAddItem("M15DaZheBiaoQian",true,true);
                 GameDataManager.SetOperation("GetPikachu");
                 Pikachu[1].Hide();
             }

@@ -10,7 +10,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Security.Cryptography.X509Certificates;
 
-namespace EVVANOR
+namespace Norvario.SDK
 {
     public class Tools
     {

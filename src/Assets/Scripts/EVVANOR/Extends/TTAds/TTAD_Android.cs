@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using EVVANOR;
+using Norvario.SDK;
 
 public class TTAD_Android : IAdInterface
 {

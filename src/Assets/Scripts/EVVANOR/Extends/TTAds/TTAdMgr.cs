@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using EVVANOR;
+using Norvario.SDK;
 
 public class TTAdsMgr : MonoBehaviour
 {
@@ -20,7 +20,7 @@ public class TTAdsMgr : MonoBehaviour
 
     static void Init()
     {
-        string platform = EVVANOR.Tools.GetPlatformName();
+        string platform = Tools.GetPlatformName();
         string channerName = EVVANOR.ChannelName;
         string ConfigValue = platform + "_" + channerName + "_" + "TTAdAsset";
         TTAdConfig config = Resources.Load<TTAdConfig>(ConfigValue);

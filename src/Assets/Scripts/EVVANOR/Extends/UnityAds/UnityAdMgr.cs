@@ -19,7 +19,7 @@ public class UnityAdMgr : MonoBehaviour, IUnityAdsListener
 
     void Init()
     {
-        string platform = EVVANOR.Tools.GetPlatformName();
+        string platform = Norvario.SDK.Tools.GetPlatformName();
         string channerName = EVVANOR.ChannelName;
         string ConfigValue = platform + "_" + channerName + "_" + "UnityAdAsset";
         UnityAdsConfig config = Resources.Load<UnityAdsConfig>(ConfigValue);

@@ -66,6 +66,7 @@ namespace LorneRa
         P360GameHall,
         Oppo,
         Vivo,
+        Appstore,
     }
 
     public enum WindowName

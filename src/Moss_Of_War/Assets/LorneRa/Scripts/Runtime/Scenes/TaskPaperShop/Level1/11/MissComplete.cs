@@ -40,7 +40,7 @@ namespace LorneRa
                 {
                     Notes[i].Show();
                 }
-                CoroutineManager.Instance.DelayStart(1, delegate
+                DelayCallAction.Instance.DelayStart(1, delegate
                 {
                     ManRect.SetActive(true);
                     ManRect.DoRun(new Vector2(0, ManRect.GetComponent<RectTransform>().anchoredPosition.y), 1.5f, delegate
