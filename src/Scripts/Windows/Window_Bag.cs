@@ -164,6 +164,12 @@ namespace LorneRa
             }
         }
 
+        public void Btn_Skip()
+        {
+            SoundManager.Instance.PlayEffect(SoundName.common_button);
+            WindowManager.Instance.OpenWindow<Window_CW>(WindowName.Window_CW).ShowSkip(m_SkipConsume, m_SkipCallBack);
+        }
+
         public void HideSkip()
         {
             m_SkipBg.SetActive(false);

@@ -114,4 +114,54 @@ public static class ExtendClass
             Debug.LogError("Swap Error!  Not have RectTransform");
         }
     }
+
+    /// <summary>
+    /// 显示：激活并淡入，返回动画
+    /// </summary>
+    public static DG.Tweening.Tweener Show(this Image image)
+    {
+        image.gameObject.SetActive(true);
+        return DG.Tweening.DOTweenModuleUI.DOFade(image, 1f, 1f);
+    }
+
+    /// <summary>
+    /// 隐藏：淡出，返回动画（物体保持激活）
+    /// </summary>
+    /// <param name="b">true: 隐藏后不再接收点击（raycastTarget = false）；false: 保留点击</param>
+    public static DG.Tweening.Tweener Hide(this Image image, bool b = true)
+    {
+        if (b)
+        {
+            image.raycastTarget = false;
+        }
+        return DG.Tweening.DOTweenModuleUI.DOFade(image, 0f, 1f);
+    }
+
+    /// <summary>
+    /// 立即可见（透明度 1）
+    /// </summary>
+    public static void Visiable(this Image image)
+    {
+        Color tempColor = image.color;
+        tempColor.a = 1f;
+        image.color = tempColor;
+    }
+
+    /// <summary>
+    /// 立即不可见（透明度 0）
+    /// </summary>
+    public static void InVisiable(this Image image)
+    {
+        Color tempColor = image.color;
+        tempColor.a = 0f;
+        image.color = tempColor;
+    }
+
+    /// <summary>
+    /// 设置多语言文本
+    /// </summary>
+    public static void SetText(this Text text, LorneRa.TextID id)
+    {
+        text.text = LorneRa.LanguageManager.Instance.GetText(((int)id).ToString());
+    }
 }

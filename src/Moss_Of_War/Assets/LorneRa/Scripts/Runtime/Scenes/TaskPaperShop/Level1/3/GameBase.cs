@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace LorneRa
+{
+    /// <summary>
+    /// 场景小动画组件的基类
+    /// </summary>
+    public class GameBase : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace LorneRa
+{
+    /// <summary>
+    /// 测试界面
+    /// </summary>
+    public class Window_Test : WindowBase
+    {
+    }
+}
