@@ -56,13 +56,21 @@ public static class Program
             Console.WriteLine("tap: no active " + target + " with " + method);
             return;
         }
-        MethodInfo info = found[n].GetType().GetMethods().FirstOrDefault(m => m.Name == method && m.GetParameters().Length == (arg == null ? 0 : 1));
+        int given = arg == null ? 0 : 1;
+        MethodInfo info = found[n].GetType().GetMethods().FirstOrDefault(m => m.Name == method && m.GetParameters().Length >= given
+            && m.GetParameters().Skip(given).All(p => p.IsOptional)
+            && m.GetParameters().Take(given).All(p => p.ParameterType == typeof(int) || p.ParameterType == typeof(string)));
         if (info == null)
         {
-            Console.WriteLine("tap: " + found[n].GetType().Name + " has no public " + method);
+            Console.WriteLine("tap: " + found[n].GetType().Name + " has no public " + method + " taking " + (arg == null ? "no argument" : "one int or string"));
             return;
         }
-        object[] args = arg == null ? new object[0] : new object[] { info.GetParameters()[0].ParameterType == typeof(int) ? (object)int.Parse(arg) : arg };
+        // 其余参数取默认值 (如 PopAddItem 的 ShowProp, Floating)
+        object[] args = info.GetParameters().Select(p => p.IsOptional ? p.DefaultValue : null).ToArray();
+        if (arg != null)
+        {
+            args[0] = info.GetParameters()[0].ParameterType == typeof(int) ? (object)int.Parse(arg) : arg;
+        }
         try
         {
             info.Invoke(found[n], args);

@@ -53,7 +53,7 @@ namespace UnityEngine
             }
             if (typeof(ScriptableObject).IsAssignableFrom(type))
             {
-                string file = FindFile(path, ".json", ".asset");
+                string file = FindFile(path, ".json");
                 if (file == null || type.IsAbstract) return null;
                 ScriptableObject so = (ScriptableObject)Activator.CreateInstance(type, true);
                 JsonUtility.FromJsonOverwrite(File.ReadAllText(file), so);

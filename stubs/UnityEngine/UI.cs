@@ -122,8 +122,6 @@ namespace UnityEngine.UI
         [SerializeField] HorizontalWrapMode m_HorizontalOverflow = HorizontalWrapMode.Wrap;
         [SerializeField] VerticalWrapMode m_VerticalOverflow = VerticalWrapMode.Truncate;
 
-        public Text() { m_Color = new Color(50f / 255f, 50f / 255f, 50f / 255f, 1f); }
-
         public virtual string text { get => m_Text; set => m_Text = value ?? ""; }
         public Font font { get => m_Font; set => m_Font = value; }
         public int fontSize { get => m_FontSize; set => m_FontSize = value; }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.EventSystems;
 
 namespace LorneRa
 {
@@ -19,6 +20,12 @@ namespace LorneRa
             gameObject.AddComponent<WindowManager>();
             gameObject.AddComponent<MissionManager>();
             gameObject.AddComponent<SoundManager>();
+
+            //场景里的主摄像机（Window_Bag 按 MainCamera 标签找它）与 EventSystem（Window_Bag.PassEvent 用）
+            GameObject cameraGo = new GameObject("Main Camera");
+            cameraGo.tag = "MainCamera";
+            cameraGo.AddComponent<Camera>();
+            new GameObject("EventSystem").AddComponent<EventSystem>();
 
             GameObject root = Instantiate(Resources.Load<GameObject>("UIRoot"));
             root.name = "UIRoot";
