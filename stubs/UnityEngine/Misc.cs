@@ -102,13 +102,13 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width => 1920;
-        public static int height => 1080;
+        public static int width => 1080;
+        public static int height => 1920;
         public static float dpi => 96f;
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
         public static int sleepTimeout { get; set; }
         public static bool fullScreen { get; set; } = true;
-        public static Rect safeArea => new Rect(0, 0, 1920, 1080);
+        public static Rect safeArea => new Rect(0, 0, 1080, 1920);
     }
 
     public static class SleepTimeout
