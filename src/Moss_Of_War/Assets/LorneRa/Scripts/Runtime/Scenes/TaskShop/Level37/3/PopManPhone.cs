@@ -17,7 +17,7 @@ namespace LorneRa
             {
                 if (m_MyKey == "8521")
                 {
-                    MissionManager.Instance.m_MissionNow.SendMessage("DoFail", "女主拒接");
+                    MissionManager.Instance.m_MissionNow.SendMessage("DoFail", "女主拒接电话");
                     Btn_Close();
                 }
                 else if (m_MyKey == "8532")
