@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using LorneRa;
 using UnityEngine;
 
@@ -21,6 +22,12 @@ namespace Game.Tests
         public static void Start()
         {
             StandIn.ReloadScene();
+            // 如同新进程: 文本表按这份存档的语言重读 (测试进程里 LanguageManager 单例不会重建)
+            GameDataManager.Init();
+            LanguageManager.Instance.GetLanguageInfo();
+            // 提示单例也重建 (从这份存档读回 "GameTips"), 时间不再暂停
+            typeof(TipManager).GetField("m_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            Time.timeScale = 1f;
             new GameObject("GameManager").AddComponent<GameManager>();
             StandIn.Step(0.1f);
         }
@@ -29,6 +36,18 @@ namespace Game.Tests
         {
             NewSave();
             Start();
+        }
+
+        // 带存档启动: 新存档里先存下这些设置 (键, 值, 键, 值 ...), 再重启, 返回开始界面
+        public static Window_Start StartWith(params string[] settings)
+        {
+            StartNew();
+            for (int i = 0; i + 1 < settings.Length; i += 2)
+            {
+                GameDataManager.SaveSetting(settings[i], settings[i + 1]);
+            }
+            Start();
+            return Window<Window_Start>(WindowName.Window_Start);
         }
 
         public static T Window<T>(WindowName name) where T : WindowBase
