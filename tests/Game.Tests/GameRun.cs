@@ -25,9 +25,8 @@ namespace Game.Tests
             // 如同新进程: 文本表按这份存档的语言重读 (测试进程里 LanguageManager 单例不会重建)
             GameDataManager.Init();
             LanguageManager.Instance.GetLanguageInfo();
-            // 提示单例也重建 (从这份存档读回 "GameTips"), 时间不再暂停
+            // 提示单例也重建 (从这份存档读回 "GameTips")
             typeof(TipManager).GetField("m_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            Time.timeScale = 1f;
             new GameObject("GameManager").AddComponent<GameManager>();
             StandIn.Step(0.1f);
         }
