@@ -13,14 +13,10 @@ namespace UnityEngine
         internal bool m_EnableCalled;
         internal readonly List<Coroutine> m_Coroutines = new List<Coroutine>();
 
-        public bool useGUILayout { get; set; } = true;
-
-        public static void print(object message) => Debug.Log(message);
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (routine == null) throw new NullReferenceException("routine is null");
-            return Engine.StartCoroutine(this, routine, null, true);
+            return Engine.StartCoroutine(this, routine, true);
         }
         public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
         public Coroutine StartCoroutine(string methodName, object value)
@@ -32,89 +28,26 @@ namespace UnityEngine
                 return null;
             }
             if (!gameObject.activeInHierarchy)
-                return Engine.StartCoroutine(this, null, methodName, true);
+                return Engine.StartCoroutine(this, null, true);
             IEnumerator e;
             try { e = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 1 ? new[] { value } : null); }
             catch (TargetInvocationException ex) { Debug.LogException(ex.InnerException ?? ex); return null; }
-            return Engine.StartCoroutine(this, e, methodName, true);
+            return Engine.StartCoroutine(this, e, true);
         }
-
-        public void StopCoroutine(Coroutine routine) { if (routine != null && routine.m_Owner == this) Engine.StopCoroutine(routine); }
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine c in m_Coroutines.ToArray()) if (c.m_Routine == routine) Engine.StopCoroutine(c);
-        }
-        public void StopCoroutine(string methodName)
-        {
-            foreach (Coroutine c in m_Coroutines.ToArray()) if (c.m_MethodName == methodName) Engine.StopCoroutine(c);
-        }
-        public void StopAllCoroutines() => Engine.StopAllCoroutines(this);
-
-        public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time, 0f);
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.AddInvoke(this, methodName, time, repeatRate);
-        public void CancelInvoke() => Engine.CancelInvoke(this, null);
-        public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);
-        public bool IsInvoking() => Engine.IsInvoking(this, null);
-        public bool IsInvoking(string methodName) => Engine.IsInvoking(this, methodName);
     }
 
-    public class YieldInstruction { }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float m_Seconds;
         public WaitForSeconds(float seconds) { m_Seconds = seconds; }
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
+    public sealed class WaitForEndOfFrame { }
 
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
-
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current => null;
-        public bool MoveNext() => keepWaiting;
-        public virtual void Reset() { }
-    }
-
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        float m_WaitUntilTime = -1f;
-        public float waitTime { get; set; }
-        public WaitForSecondsRealtime(float time) { waitTime = time; }
-        public override bool keepWaiting
-        {
-            get
-            {
-                if (m_WaitUntilTime < 0f) m_WaitUntilTime = Time.realtimeSinceStartup + waitTime;
-                bool wait = Time.realtimeSinceStartup < m_WaitUntilTime - 1e-5f;
-                if (!wait) Reset();
-                return wait;
-            }
-        }
-        public override void Reset() { m_WaitUntilTime = -1f; }
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-        public WaitUntil(Func<bool> predicate) { m_Predicate = predicate; }
-        public override bool keepWaiting => !m_Predicate();
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-        public WaitWhile(Func<bool> predicate) { m_Predicate = predicate; }
-        public override bool keepWaiting => m_Predicate();
-    }
-
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour m_Owner;
         internal IEnumerator m_Routine;
-        internal string m_MethodName;
         internal bool m_Done;
         internal int m_Kind;          // 0 下一帧, 1 等时间, 2 帧末, 3 等待另一协程
         internal int m_ResumeFrame;
@@ -123,29 +56,10 @@ namespace UnityEngine
         internal Coroutine() { }
     }
 
-    public class AsyncOperation : YieldInstruction
-    {
-        public bool isDone => true;
-        public float progress => 1f;
-        public int priority { get; set; }
-        public bool allowSceneActivation { get; set; } = true;
-        public event Action<AsyncOperation> completed { add { value(this); } remove { } }
-    }
-
     public static class Time
     {
         public static float deltaTime => (float)Engine.s_DeltaTime;
         public static float unscaledDeltaTime => (float)Engine.FrameSeconds;
-        public static float smoothDeltaTime => deltaTime;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedUnscaledDeltaTime => 0.02f;
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
-        public static float time => (float)Engine.s_Time;
-        public static float unscaledTime => (float)Engine.s_UnscaledTime;
-        public static float fixedTime => (float)Engine.s_Time;
-        public static float timeSinceLevelLoad => (float)(Engine.s_Time - Engine.s_LevelLoadTime);
-        public static float realtimeSinceStartup => (float)Engine.s_UnscaledTime;
-        public static int frameCount => Engine.s_FrameCount;
         public static float timeScale
         {
             get => Engine.s_TimeScale;
@@ -155,7 +69,6 @@ namespace UnityEngine
                 Engine.s_TimeScale = value;
             }
         }
-        public static int captureFramerate { get; set; }
     }
 
     // 替身专用入口: 宿主 (player / 测试) 推进帧
@@ -179,7 +92,6 @@ namespace UnityEngine
         internal static double s_DeltaTime = FrameSeconds;
         internal static double s_Time;
         internal static double s_UnscaledTime;
-        internal static double s_LevelLoadTime;
         internal static float s_TimeScale = 1f;
         internal static int s_FrameCount;
         internal static bool s_InFrame;
@@ -188,18 +100,8 @@ namespace UnityEngine
         static readonly List<GameObject> s_Roots = new List<GameObject>();
         static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
         static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
-        static readonly List<InvokeEntry> s_Invokes = new List<InvokeEntry>();
         static readonly List<KeyValuePair<Object, double>> s_DestroyQueue = new List<KeyValuePair<Object, double>>();
         static readonly Dictionary<Type, Dictionary<string, MethodInfo>> s_Methods = new Dictionary<Type, Dictionary<string, MethodInfo>>();
-
-        class InvokeEntry
-        {
-            public MonoBehaviour Owner;
-            public string Name;
-            public double Due;
-            public float Repeat;
-            public int Frame;
-        }
 
         // ---------- 帧 ----------
 
@@ -219,13 +121,11 @@ namespace UnityEngine
                 {
                     if (mb.m_Started || mb.m_Destroyed || !mb.m_EnableCalled) continue;
                     mb.m_Started = true;
-                    if (Call(mb, "Start") is IEnumerator e && mb.m_GameObject.activeInHierarchy) StartCoroutine(mb, e, "Start", false);
+                    if (Call(mb, "Start") is IEnumerator e && mb.m_GameObject.activeInHierarchy) StartCoroutine(mb, e, false);
                 }
 
                 foreach (MonoBehaviour mb in s_Behaviours.ToArray())
                     if (mb.m_Started && mb.m_EnableCalled && !mb.m_Destroyed) Call(mb, "Update");
-
-                RunInvokes();
 
                 foreach (Coroutine co in s_Coroutines.ToArray())
                 {
@@ -261,7 +161,6 @@ namespace UnityEngine
             foreach (GameObject go in s_Roots.ToArray())
                 if (!go.m_DontDestroy) DestroyNow(go);
             s_TimeScale = 1f;
-            s_LevelLoadTime = s_Time;
         }
 
         // ---------- 根对象 / 查找 ----------
@@ -302,22 +201,6 @@ namespace UnityEngine
             return null;
         }
 
-        internal static void CollectInChildren(GameObject go, Type type, bool includeInactive, List<Component> result, bool firstOnly)
-        {
-            if (!includeInactive && !go.ActiveInTree) return;
-            CollectChildren(go, type, includeInactive, result, firstOnly);
-        }
-
-        static bool CollectChildren(GameObject go, Type type, bool includeInactive, List<Component> result, bool firstOnly)
-        {
-            if (!includeInactive && !go.m_ActiveSelf) return false;
-            foreach (Component c in go.m_Components)
-                if (!c.m_Destroyed && type.IsInstanceOfType(c)) { result.Add(c); if (firstOnly) return true; }
-            foreach (Transform t in go.m_Transform.m_Children)
-                if (CollectChildren(t.m_GameObject, type, includeInactive, result, firstOnly)) return true;
-            return false;
-        }
-
         // ---------- 组件与生命周期 ----------
 
         internal static Component Attach(GameObject go, Type type)
@@ -329,30 +212,10 @@ namespace UnityEngine
                 Debug.LogError("Cannot add component of type '" + type.Name + "' because it is abstract. Add component of type that is derived from '" + type.Name + "' instead.");
                 return null;
             }
-            if (type.IsDefined(typeof(DisallowMultipleComponent), true))
-                foreach (Component c in go.m_Components)
-                    if (!c.m_Destroyed && c.GetType() == type)
-                    {
-                        Debug.LogWarning("The component " + type.Name + " can't be added because " + go.m_Name + " already contains the same component.");
-                        return c;
-                    }
-            foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (req != null && FindOn(go, req) == null)
-                    {
-                        Type concrete = req.IsAbstract ? Placeholder.Concrete(req) : req;
-                        if (concrete != null) Attach(go, concrete);
-                    }
             Component comp = (Component)Activator.CreateInstance(type, true);
             comp.m_GameObject = go;
             go.m_Components.Add(comp);
             return comp;
-        }
-
-        internal static Component FindOn(GameObject go, Type type)
-        {
-            foreach (Component c in go.m_Components) if (!c.m_Destroyed && type.IsInstanceOfType(c)) return c;
-            return null;
         }
 
         internal static void HierarchyChanged(GameObject go, bool wasActive)
@@ -461,7 +324,7 @@ namespace UnityEngine
             go.m_Destroyed = true;
             foreach (Component c in go.m_Components)
             {
-                if (c is MonoBehaviour mb) { StopAllCoroutines(mb); CancelInvoke(mb, null); }
+                if (c is MonoBehaviour mb) StopAllCoroutines(mb);
                 c.m_Destroyed = true;
             }
             foreach (Transform t in go.m_Transform.m_Children) MarkDestroyed(t.m_GameObject);
@@ -476,7 +339,6 @@ namespace UnityEngine
                 StopAllCoroutines(mb);
                 if (mb.m_EnableCalled) { mb.m_EnableCalled = false; Call(mb, "OnDisable"); }
                 if (mb.m_Awoken) Call(mb, "OnDestroy");
-                CancelInvoke(mb, null);
             }
             c.m_GameObject.m_Components.Remove(c);
             c.m_Destroyed = true;
@@ -558,14 +420,14 @@ namespace UnityEngine
 
         // ---------- 协程 ----------
 
-        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string methodName, bool checkActive)
+        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, bool checkActive)
         {
             if (checkActive && !mb.gameObject.activeInHierarchy)
             {
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
                 return null;
             }
-            Coroutine co = new Coroutine { m_Owner = mb, m_Routine = routine, m_MethodName = methodName };
+            Coroutine co = new Coroutine { m_Owner = mb, m_Routine = routine };
             mb.m_Coroutines.Add(co);
             s_Coroutines.Add(co);
             Resume(co);
@@ -605,7 +467,7 @@ namespace UnityEngine
                 }
                 if (y is IEnumerator nested)
                 {
-                    Coroutine child = StartCoroutine(co.m_Owner, nested, null, false);
+                    Coroutine child = StartCoroutine(co.m_Owner, nested, false);
                     if (child.m_Done) continue;
                     co.m_Kind = 3;
                     child.m_Waiters.Add(co);
@@ -636,35 +498,6 @@ namespace UnityEngine
         internal static void StopAllCoroutines(MonoBehaviour mb)
         {
             foreach (Coroutine co in mb.m_Coroutines.ToArray()) Remove(co);
-        }
-
-        // ---------- Invoke ----------
-
-        internal static void AddInvoke(MonoBehaviour mb, string name, float time, float repeat)
-        {
-            if (Lookup(mb.GetType(), name) == null)
-            {
-                Debug.LogError("Trying to Invoke method: " + mb.GetType().Name + "." + name + " couldn't be called.");
-                return;
-            }
-            s_Invokes.Add(new InvokeEntry { Owner = mb, Name = name, Due = s_Time + time, Repeat = repeat, Frame = s_FrameCount });
-        }
-
-        internal static void CancelInvoke(MonoBehaviour mb, string name) => s_Invokes.RemoveAll(e => e.Owner == (object)mb && (name == null || e.Name == name));
-
-        internal static bool IsInvoking(MonoBehaviour mb, string name) => s_Invokes.Exists(e => e.Owner == (object)mb && (name == null || e.Name == name));
-
-        static void RunInvokes()
-        {
-            foreach (InvokeEntry e in s_Invokes.ToArray())
-            {
-                if (!s_Invokes.Contains(e)) continue;
-                if (e.Owner.m_Destroyed) { s_Invokes.Remove(e); continue; }
-                if (s_FrameCount <= e.Frame || s_Time < e.Due - Eps) continue;
-                if (e.Repeat > 0f) e.Due += e.Repeat;
-                else s_Invokes.Remove(e);
-                CallMethod(e.Owner, e.Name);
-            }
         }
     }
 }

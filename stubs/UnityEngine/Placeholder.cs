@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 namespace UnityEngine
@@ -98,10 +97,6 @@ namespace UnityEngine
         {
             if (!t.IsAbstract && !t.IsInterface) return t;
             if (typeof(Graphic).IsAssignableFrom(t) && typeof(Image).IsSubclassOf(t)) return typeof(Image);
-            if (t == typeof(BaseRaycaster)) return typeof(GraphicRaycaster);
-            if (t == typeof(BaseInputModule)) return typeof(StandaloneInputModule);
-            if (t == typeof(LayoutGroup) || t == typeof(HorizontalOrVerticalLayoutGroup)) return typeof(HorizontalLayoutGroup);
-            if (t == typeof(BaseMeshEffect)) return typeof(Shadow);
             return null;
         }
 
@@ -180,8 +175,8 @@ namespace UnityEngine
                 return c;
             }
             if (typeof(ScriptableObject).IsAssignableFrom(ft) || typeof(TextAsset).IsAssignableFrom(ft)) return null;
-            if (ft.IsAbstract && ft != typeof(Object) && ft != typeof(Texture)) return null;
-            return NewAsset(ft == typeof(Texture) ? typeof(Texture2D) : ft, name);
+            if (ft.IsAbstract && ft != typeof(Object)) return null;
+            return NewAsset(ft, name);
         }
     }
 }

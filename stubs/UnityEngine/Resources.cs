@@ -25,7 +25,6 @@ namespace UnityEngine
         }
 
         public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
-        public static Object Load(string path) => Load(path, typeof(Object));
 
         public static Object Load(string path, Type systemTypeInstance)
         {
@@ -45,10 +44,7 @@ namespace UnityEngine
             {
                 string file = FindFile(path, s_TextExtensions);
                 if (file != null)
-                {
-                    byte[] bytes = File.ReadAllBytes(file);
-                    return new TextAsset(File.ReadAllText(file), bytes) { name = Placeholder.LastSegment(path) };
-                }
+                    return new TextAsset(File.ReadAllText(file)) { name = Placeholder.LastSegment(path) };
                 if (type != typeof(Object)) return null;
             }
             if (typeof(ScriptableObject).IsAssignableFrom(type))
@@ -66,24 +62,6 @@ namespace UnityEngine
             if (typeof(Component).IsAssignableFrom(type)) return Placeholder.Prefab(path).GetComponent(type);
             return Placeholder.Asset(type, path);
         }
-
-        public static T[] LoadAll<T>(string path) where T : Object
-        {
-            T one = Load<T>(path);
-            return one != null ? new[] { one } : new T[0];
-        }
-
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object => new ResourceRequest(Load<T>(path));
-        public static ResourceRequest LoadAsync(string path, Type type) => new ResourceRequest(Load(path, type));
-        public static void UnloadAsset(Object assetToUnload) { }
-        public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation();
-    }
-
-    public class ResourceRequest : AsyncOperation
-    {
-        readonly Object m_Asset;
-        internal ResourceRequest(Object asset) { m_Asset = asset; }
-        public Object asset => m_Asset;
     }
 
     public delegate void LogCallback(string condition, string stackTrace, LogType type);
@@ -100,21 +78,7 @@ namespace UnityEngine
                 return dir;
             }
         }
-        public static string dataPath => AppContext.BaseDirectory.TrimEnd('/', '\\');
-        public static string streamingAssetsPath => Path.Combine(dataPath, "StreamingAssets");
-        public static string temporaryCachePath => Path.GetTempPath();
         public static RuntimePlatform platform => RuntimePlatform.WindowsPlayer;
-        public static bool isEditor => false;
-        public static bool isPlaying => true;
-        public static bool isMobilePlatform => false;
-        public static bool isFocused => true;
-        public static string version => "1.0";
-        public static string unityVersion => "2019.4.0f1";
-        public static string productName => "PuzzleGame";
-        public static string companyName => "LorneRa";
-        public static string identifier => "com.lornera.puzzlegame";
-        public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
         public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
 
         public static event LogCallback logMessageReceived;
@@ -165,7 +129,6 @@ namespace UnityEngine
 
         public static void OpenURL(string url) { Console.Out.WriteLine("OpenURL: " + url); }
         public static void Quit() { Console.Out.WriteLine("Application.Quit"); }
-        public static void Quit(int exitCode) { Quit(); }
     }
 
     public static class PlayerPrefs
@@ -226,16 +189,9 @@ namespace UnityEngine
 
         public static bool HasKey(string key) => Get(key) != null;
         public static void SetInt(string key, int value) => Set(key, value);
-        public static void SetFloat(string key, float value) => Set(key, value);
         public static void SetString(string key, string value) => Set(key, value ?? "");
-        public static int GetInt(string key) => GetInt(key, 0);
         public static int GetInt(string key, int defaultValue) => Get(key) is int i ? i : defaultValue;
-        public static float GetFloat(string key) => GetFloat(key, 0f);
-        public static float GetFloat(string key, float defaultValue) => Get(key) is float f ? f : defaultValue;
-        public static string GetString(string key) => GetString(key, "");
         public static string GetString(string key, string defaultValue) => Get(key) is string s ? s : defaultValue;
-        public static void DeleteKey(string key) { lock (s_Lock) { Ensure(); s_Values.Remove(key); Write(); } }
         public static void DeleteAll() { lock (s_Lock) { Ensure(); s_Values.Clear(); Write(); } }
-        public static void Save() { lock (s_Lock) { Ensure(); Write(); } }
     }
 }
