@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Norvario.SDK;
+using DG.Tweening;
 
 public static class ExtendClass
 {
@@ -118,23 +119,23 @@ public static class ExtendClass
     /// <summary>
     /// 显示：激活并淡入，返回动画
     /// </summary>
-    public static DG.Tweening.Tweener Show(this Image image)
+    public static Tweener Show(this Image image)
     {
         image.gameObject.SetActive(true);
-        return DG.Tweening.DOTweenModuleUI.DOFade(image, 1f, 1f);
+        return image.DOFade(1f, 1f);
     }
 
     /// <summary>
     /// 隐藏：淡出，返回动画（物体保持激活）
     /// </summary>
     /// <param name="b">true: 隐藏后不再接收点击（raycastTarget = false）；false: 保留点击</param>
-    public static DG.Tweening.Tweener Hide(this Image image, bool b = true)
+    public static Tweener Hide(this Image image, bool b = true)
     {
         if (b)
         {
             image.raycastTarget = false;
         }
-        return DG.Tweening.DOTweenModuleUI.DOFade(image, 0f, 1f);
+        return image.DOFade(0f, 1f);
     }
 
     /// <summary>
@@ -142,9 +143,7 @@ public static class ExtendClass
     /// </summary>
     public static void Visiable(this Image image)
     {
-        Color tempColor = image.color;
-        tempColor.a = 1f;
-        image.color = tempColor;
+        image.SetAlpha(255);
     }
 
     /// <summary>
@@ -152,9 +151,7 @@ public static class ExtendClass
     /// </summary>
     public static void InVisiable(this Image image)
     {
-        Color tempColor = image.color;
-        tempColor.a = 0f;
-        image.color = tempColor;
+        image.SetAlpha(0);
     }
 
     /// <summary>
