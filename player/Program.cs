@@ -1,6 +1,7 @@
 // The start: the host's part and no more. It makes the GameManager object as the scene would, steps the frames,
 // and delivers taps as the scene's buttons would (one public method, at most one int or string argument).
 // Input lines: tap <object-or-component>[#n] <Method> [arg] | wait <seconds> | look
+// (<object>:<Component> reaches that component on the named object, as the scene would have it there)
 using System;
 using System.Linq;
 using System.Reflection;
@@ -50,6 +51,14 @@ public static class Program
         if (found.Length == 0)
         {
             found = all.Where(c => c.gameObject.name == nameAndIndex[0] && c.GetType().GetMethod(method) != null).ToArray();
+        }
+        // 物体:组件 (如 m_MissPage_0:MissPagePuzzle): 场景里挂在该物体上的组件, 占位物体上 GetComponent 会补上
+        string[] objectAndComponent = nameAndIndex[0].Split(':');
+        if (objectAndComponent.Length == 2)
+        {
+            Type type = typeof(GameManager).Assembly.GetTypes().FirstOrDefault(t => t.Name == objectAndComponent[1]);
+            found = type == null ? new Component[0] : all.Where(c => c.gameObject.name == objectAndComponent[0]).Select(c => c.gameObject)
+                .Distinct().Select(o => o.GetComponent(type)).Where(c => c != null).ToArray();
         }
         if (n >= found.Length)
         {
