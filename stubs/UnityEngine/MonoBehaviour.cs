@@ -42,17 +42,14 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { m_Seconds = seconds; }
     }
 
-    public sealed class WaitForEndOfFrame { }
-
     public sealed class Coroutine
     {
         internal MonoBehaviour m_Owner;
         internal IEnumerator m_Routine;
         internal bool m_Done;
-        internal int m_Kind;          // 0 下一帧, 1 等时间, 2 帧末, 3 等待另一协程
+        internal int m_Kind;          // 0 下一帧, 1 等时间
         internal int m_ResumeFrame;
         internal double m_ResumeTime;
-        internal readonly List<Coroutine> m_Waiters = new List<Coroutine>();
         internal Coroutine() { }
     }
 
@@ -94,8 +91,6 @@ namespace UnityEngine
         internal static double s_UnscaledTime;
         internal static float s_TimeScale = 1f;
         internal static int s_FrameCount;
-        internal static bool s_InFrame;
-        internal static bool s_EndOfFrame;
 
         static readonly List<GameObject> s_Roots = new List<GameObject>();
         static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
@@ -107,52 +102,38 @@ namespace UnityEngine
 
         internal static void Frame()
         {
-            s_InFrame = true;
-            s_EndOfFrame = false;
             s_FrameCount++;
             s_DeltaTime = FrameSeconds * s_TimeScale;
             s_Time += s_DeltaTime;
             s_UnscaledTime += FrameSeconds;
-            try
+            s_Behaviours.RemoveAll(b => b.m_Destroyed);
+
+            foreach (MonoBehaviour mb in s_Behaviours.ToArray())
             {
-                s_Behaviours.RemoveAll(b => b.m_Destroyed);
-
-                foreach (MonoBehaviour mb in s_Behaviours.ToArray())
-                {
-                    if (mb.m_Started || mb.m_Destroyed || !mb.m_EnableCalled) continue;
-                    mb.m_Started = true;
-                    if (Call(mb, "Start") is IEnumerator e && mb.m_GameObject.activeInHierarchy) StartCoroutine(mb, e, false);
-                }
-
-                foreach (MonoBehaviour mb in s_Behaviours.ToArray())
-                    if (mb.m_Started && mb.m_EnableCalled && !mb.m_Destroyed) Call(mb, "Update");
-
-                foreach (Coroutine co in s_Coroutines.ToArray())
-                {
-                    if (co.m_Done) continue;
-                    if (co.m_Owner.m_Destroyed || !co.m_Owner.m_GameObject.activeInHierarchy) { StopCoroutine(co); continue; }
-                    if (co.m_Kind == 0 && s_FrameCount >= co.m_ResumeFrame) Resume(co);
-                    else if (co.m_Kind == 1 && s_FrameCount >= co.m_ResumeFrame && s_Time >= co.m_ResumeTime - Eps) Resume(co);
-                }
-
-                foreach (MonoBehaviour mb in s_Behaviours.ToArray())
-                    if (mb.m_Started && mb.m_EnableCalled && !mb.m_Destroyed) Call(mb, "LateUpdate");
-
-                s_EndOfFrame = true;
-                foreach (Coroutine co in s_Coroutines.ToArray())
-                    if (!co.m_Done && co.m_Kind == 2 && s_FrameCount >= co.m_ResumeFrame) Resume(co);
-
-                foreach (KeyValuePair<Object, double> d in s_DestroyQueue.ToArray())
-                {
-                    if (s_Time < d.Value - Eps) continue;
-                    s_DestroyQueue.Remove(d);
-                    DestroyNow(d.Key);
-                }
+                if (mb.m_Started || mb.m_Destroyed || !mb.m_EnableCalled) continue;
+                mb.m_Started = true;
+                if (Call(mb, "Start") is IEnumerator e && mb.m_GameObject.activeInHierarchy) StartCoroutine(mb, e, false);
             }
-            finally
+
+            foreach (MonoBehaviour mb in s_Behaviours.ToArray())
+                if (mb.m_Started && mb.m_EnableCalled && !mb.m_Destroyed) Call(mb, "Update");
+
+            foreach (Coroutine co in s_Coroutines.ToArray())
             {
-                s_InFrame = false;
-                s_EndOfFrame = false;
+                if (co.m_Done) continue;
+                if (co.m_Owner.m_Destroyed || !co.m_Owner.m_GameObject.activeInHierarchy) { StopCoroutine(co); continue; }
+                if (co.m_Kind == 0 && s_FrameCount >= co.m_ResumeFrame) Resume(co);
+                else if (co.m_Kind == 1 && s_FrameCount >= co.m_ResumeFrame && s_Time >= co.m_ResumeTime - Eps) Resume(co);
+            }
+
+            foreach (MonoBehaviour mb in s_Behaviours.ToArray())
+                if (mb.m_Started && mb.m_EnableCalled && !mb.m_Destroyed) Call(mb, "LateUpdate");
+
+            foreach (KeyValuePair<Object, double> d in s_DestroyQueue.ToArray())
+            {
+                if (s_Time < d.Value - Eps) continue;
+                s_DestroyQueue.Remove(d);
+                DestroyNow(d.Key);
             }
         }
 
@@ -436,54 +417,19 @@ namespace UnityEngine
 
         static void Resume(Coroutine co)
         {
-            while (true)
+            if (co.m_Done) return;
+            bool moved;
+            try { moved = co.m_Routine.MoveNext(); }
+            catch (Exception e) { Debug.LogException(e); Remove(co); return; }
+            if (co.m_Done) return;
+            if (!moved) { Remove(co); return; }
+            co.m_ResumeFrame = s_FrameCount + 1;
+            co.m_Kind = 0;
+            if (co.m_Routine.Current is WaitForSeconds ws)
             {
-                if (co.m_Done) return;
-                bool moved;
-                try { moved = co.m_Routine.MoveNext(); }
-                catch (Exception e) { Debug.LogException(e); Finish(co); return; }
-                if (co.m_Done) return;
-                if (!moved) { Finish(co); return; }
-                object y = co.m_Routine.Current;
-                co.m_ResumeFrame = s_FrameCount + 1;
-                if (y is WaitForSeconds ws)
-                {
-                    co.m_Kind = 1;
-                    co.m_ResumeTime = s_Time + ws.m_Seconds;
-                    return;
-                }
-                if (y is WaitForEndOfFrame)
-                {
-                    co.m_Kind = 2;
-                    co.m_ResumeFrame = s_InFrame && !s_EndOfFrame ? s_FrameCount : s_FrameCount + 1;
-                    return;
-                }
-                if (y is Coroutine other)
-                {
-                    if (other.m_Done) continue;
-                    co.m_Kind = 3;
-                    other.m_Waiters.Add(co);
-                    return;
-                }
-                if (y is IEnumerator nested)
-                {
-                    Coroutine child = StartCoroutine(co.m_Owner, nested, false);
-                    if (child.m_Done) continue;
-                    co.m_Kind = 3;
-                    child.m_Waiters.Add(co);
-                    return;
-                }
-                co.m_Kind = 0;
-                return;
+                co.m_Kind = 1;
+                co.m_ResumeTime = s_Time + ws.m_Seconds;
             }
-        }
-
-        static void Finish(Coroutine co)
-        {
-            Remove(co);
-            foreach (Coroutine w in co.m_Waiters.ToArray())
-                if (!w.m_Done && w.m_Kind == 3) Resume(w);
-            co.m_Waiters.Clear();
         }
 
         static void Remove(Coroutine co)

@@ -87,19 +87,8 @@ namespace UnityEngine.UI
 
     public class AspectRatioFitter : UIBehaviour
     {
-        public enum AspectMode { None, WidthControlsHeight, HeightControlsWidth }
-
-        [SerializeField] AspectMode m_AspectMode = AspectMode.None;
         [SerializeField] float m_AspectRatio = 1f;
 
-        public float aspectRatio { get => m_AspectRatio; set { m_AspectRatio = value; Apply(); } }
-
-        void Apply()
-        {
-            RectTransform rt = (RectTransform)transform;
-            Vector2 s = rt.sizeDelta;
-            if (m_AspectMode == AspectMode.WidthControlsHeight && m_AspectRatio != 0f) rt.sizeDelta = new Vector2(s.x, s.x / m_AspectRatio);
-            else if (m_AspectMode == AspectMode.HeightControlsWidth) rt.sizeDelta = new Vector2(s.y * m_AspectRatio, s.y);
-        }
+        public float aspectRatio { get => m_AspectRatio; set => m_AspectRatio = value; }
     }
 }

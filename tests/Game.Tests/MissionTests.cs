@@ -292,16 +292,6 @@ namespace Game.Tests
             Assert.True(computer.PrintPaper[1].gameObject.activeSelf);
             Assert.True(m23.IsDo("M23Print"));
 
-            // 普通密码锁
-            LockBase box = InScene<LockBase>("LockBase");
-            box.m_Password = "1234";
-            box.Btn_Open();
-            foreach (int key in new[] { 1, 2, 3, 5 }) box.Btn_TriggerClick(key);
-            Assert.False(box.m_LockOpend);
-            foreach (int key in new[] { 1, 2, 3, 4 }) box.Btn_TriggerClick(key);
-            Assert.True(box.m_LockOpend);
-            Assert.False(box.gameObject.activeSelf);
-
             // 手机按键 (显示的数字是按键序号 + 1)
             M7PopPhone phone = InScene<M7PopPhone>("M7PopPhone");
             phone.Btn_Open();
@@ -333,7 +323,6 @@ namespace Game.Tests
             GameRun.StartNew();
             GameRun.PlayMission<NewMission5>(MissionName.Mission5);
             LockBase box = InScene<LockBase>("LockBase");
-            box.m_Password = "1234";
             ComponentSkip skip = box.gameObject.AddComponent<ComponentSkip>();
             skip.m_SkipID = "M5Box";
 

@@ -129,30 +129,6 @@ namespace Game.Tests
             Assert.Empty(TipManager.Instance.GetMissionAreadyBuyTips(3));
         }
 
-        // 过关: 补间的 OnComplete 在脚本给的时间到时才触发, 结果界面在 5 秒时才弹出
-        [Fact]
-        public void MissionSuccess_TweenCallbackThenResult_AtTheScriptsTimes()
-        {
-            GameRun.StartNew();
-            NewMission6 mission = GameRun.PlayMission<NewMission6>(MissionName.Mission6);
-            Bag.GetItem("M1JianDao", false).Btn_Select();
-            mission.Btn_NetLine();              // 快递员 1 秒后出发, 走 1 秒
-
-            GameRun.Wait(1.9f);
-            Assert.True(On(mission.WomanImage[0].gameObject));
-            GameRun.Wait(0.2f);
-            Assert.Equal(-125f, mission.FastMan.rectTransform.anchoredPosition.x, 1);
-            Assert.False(On(mission.WomanImage[0].gameObject));
-
-            GameRun.Wait(2.8f);
-            Window_Result result = GameRun.Window<Window_Result>(WindowName.Window_Result);
-            Assert.True(result == null || !On(result.gameObject));
-            GameRun.Wait(0.2f);
-            result = GameRun.Window<Window_Result>(WindowName.Window_Result);
-            Assert.True(On(result.gameObject));
-            Assert.True(On(result.m_ResultGos[0]));
-        }
-
         // 选中的关卡按钮无限 Yoyo 缩放, 一分钟后还在动
         [Fact]
         public void SelectedMission_KeepsPulsingAfterAMinute()

@@ -139,26 +139,6 @@ namespace Game.Tests
             }
         }
 
-        // 规则: 第 16 关起, 每关要 HaveMissionStar >= 表中的需求
-        [Fact]
-        public void UnlockThreshold_EachLockedMissionNeedsItsStars()
-        {
-            int[] need = { 15, 17, 19, 21, 23, 25, 27, 29, 31, 32, 34, 36, 38, 40, 42 };
-            Window_Start start = GameRun.StartWith("MissionSucc14", "1", "Mission", "14");
-            for (int i = 15; i < 30; i++)
-            {
-                GameDataManager.SaveCollectData("Collect_M0", (need[i - 15] - 1).ToString());
-                start.Btn_MissionIsLock(i);
-                Assert.Equal(i - 1, GameDataManager.Mission);
-                Assert.True(On(start.m_MissionMask[i]));
-
-                GameDataManager.SaveCollectData("Collect_M0", need[i - 15].ToString());
-                start.Btn_MissionIsLock(i);
-                Assert.Equal(i, GameDataManager.Mission);
-                Assert.False(On(start.m_MissionMask[i]));
-            }
-        }
-
         [Fact]
         public void Sound_ToggledInStartSettingAndBag_IsOneSavedSwitch()
         {

@@ -5,11 +5,7 @@ namespace LorneRa
     /// </summary>
     public class LockBase : PopBase
     {
-        public string m_Password;
-
         public bool m_LockOpend { get; private set; }
-
-        private string m_InputKey = "";
 
         /// <summary>
         /// 开锁（密码正确或跳过）
@@ -22,19 +18,10 @@ namespace LorneRa
         }
 
         /// <summary>
-        /// 按键 index
+        /// 按键 index (各个锁自己判断密码)
         /// </summary>
         public virtual void Btn_TriggerClick(int index)
         {
-            m_InputKey += index;
-            if (m_InputKey.Length >= m_Password.Length)
-            {
-                if (m_InputKey == m_Password)
-                {
-                    LockOpen();
-                }
-                m_InputKey = "";
-            }
         }
     }
 }
