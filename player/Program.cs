@@ -47,11 +47,7 @@ public static class Program
         string[] nameAndIndex = target.Split('#');
         int n = nameAndIndex.Length > 1 ? int.Parse(nameAndIndex[1]) : 0;
         Component[] all = Object.FindObjectsOfType<Component>();
-        Component[] found = all.Where(c => c.GetType().Name == nameAndIndex[0]).ToArray();
-        if (found.Length == 0)
-        {
-            found = all.Where(c => c.gameObject.name == nameAndIndex[0] && c.GetType().GetMethod(method) != null).ToArray();
-        }
+        Component[] found;
         // 物体:组件 (如 m_MissPage_0:MissPagePuzzle): 场景里挂在该物体上的组件, 占位物体上 GetComponent 会补上
         string[] objectAndComponent = nameAndIndex[0].Split(':');
         if (objectAndComponent.Length == 2)
@@ -59,6 +55,14 @@ public static class Program
             Type type = typeof(GameManager).Assembly.GetTypes().FirstOrDefault(t => t.Name == objectAndComponent[1]);
             found = type == null ? new Component[0] : all.Where(c => c.gameObject.name == objectAndComponent[0]).Select(c => c.gameObject)
                 .Distinct().Select(o => o.GetComponent(type)).Where(c => c != null).ToArray();
+        }
+        else
+        {
+            found = all.Where(c => c.GetType().Name == nameAndIndex[0]).ToArray();
+            if (found.Length == 0)
+            {
+                found = all.Where(c => c.gameObject.name == nameAndIndex[0] && c.GetType().GetMethod(method) != null).ToArray();
+            }
         }
         if (n >= found.Length)
         {
