@@ -106,6 +106,20 @@ namespace DG.Tweening
             return count;
         }
 
+        internal static int Kill(object target)
+        {
+            int count = 0;
+            foreach (Tween t in s_Tweens.ToArray())
+            {
+                if (t.m_Active && ReferenceEquals(t.m_Target, target))
+                {
+                    t.Kill();
+                    count++;
+                }
+            }
+            return count;
+        }
+
         internal static int Complete(object target, bool withCallbacks)
         {
             int count = 0;

@@ -174,6 +174,11 @@ namespace DG.Tweening
             return DOTween.Pause(target);
         }
 
+        public static int DOKill(this Component target)
+        {
+            return DOTween.Kill(target);
+        }
+
         public static int DOComplete(this Component target, bool withCallbacks = false)
         {
             return DOTween.Complete(target, withCallbacks);

@@ -117,7 +117,7 @@ namespace DG.Tweening
                 Fire(m_OnRewind);
         }
 
-        internal void Kill()
+        public void Kill()
         {
             m_Active = false;
             m_IsPlaying = false;

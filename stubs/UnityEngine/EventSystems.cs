@@ -1,4 +1,4 @@
-// Stands in for Unity's event system (UnityEngine.EventSystems): handler interfaces, event data, ExecuteEvents, EventSystem.
+// Stands in for Unity's event system (UnityEngine.EventSystems): handler interfaces, event data, ExecuteEvents, EventSystem, StandaloneInputModule.
 using System;
 using System.Collections.Generic;
 
@@ -50,6 +50,11 @@ namespace UnityEngine.EventSystems
 
         // 无渲染: 射线检测什么也不命中
         public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults) { raycastResults.Clear(); }
+    }
+
+    // 没有输入设备: 点击由宿主直接送到按钮的方法
+    public class StandaloneInputModule : UIBehaviour
+    {
     }
 
     public static class ExecuteEvents

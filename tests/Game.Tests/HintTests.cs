@@ -148,6 +148,24 @@ namespace Game.Tests
             }
         }
 
+        // 只有一条已解锁的提示且已达成: 上一页按钮显示着, 点它停在第一页
+        [Fact]
+        public void OnlyHintDone_PreviousStaysOnTheFirstPage()
+        {
+            NewMission3 mission = (NewMission3)Play(MissionName.Mission3);
+            OpenHints().OnClickYesButton();
+            GameRun.Window<Window_AlreadyBuyTip>(WindowName.Window_AlreadyBuyTip).Btn_CloseWindow();
+            mission.Btn_RepairRobot();
+            GameRun.Wait(2.1f);
+
+            Window_AlreadyBuyTip hints = OpenHints();
+            Assert.True(On(hints.m_BtnPreImage));
+            hints.OnBtnPreTouch();
+            AssertShows(hints, "M3_1", 0);
+            hints.OnBtnNextTouch();
+            AssertShows(hints, "M3_1", 0);
+        }
+
         // 规则: 条件已达成的提示算作完成, 提示页从第一条未完成的开始
         [Fact]
         public void AchievedHint_IsPassedOver_WindowOpensAtTheFirstNotDone()

@@ -135,6 +135,31 @@ namespace Game.Tests
             Assert.True(mission.IsDo("SetM23ChaTou"));
         }
 
+        // 场景里的拆分/组合表: 拆开的物品只回池一次, 组合后留下的物品不再算选中
+        [Fact]
+        public void BagSplitAndCombine_EachNewItemHasItsOwnSlot()
+        {
+            GameRun.StartNew();
+            GameRun.PlayMission<NewMission2>(MissionName.Mission2);
+            Bag.m_SplitInfos = new[] { new CSInfo { m_Part1Name = "Box", m_CombiName = new[] { "A", "B" } } };
+            Bag.m_CombiInfos = new[] { new CSInfo { m_Part1Name = "A", m_Part2Name = "B", m_CombiName = new[] { "C" }, m_Destroy1 = false } };
+            BagItem box = Bag.GetItem(new ItemInfo { m_ItemName = "Box", m_ItemType = ItemType.Split }, false);
+
+            box.Btn_Select();
+            Bag.Btn_BigIconClick();
+            Assert.False(Bag.ConatinsItem("Box"));
+            Assert.True(Bag.ConatinsItem("A") && Bag.ConatinsItem("B"));
+            Assert.NotSame(BagItemOf("A"), BagItemOf("B"));
+
+            BagItemOf("B").m_Info.m_ItemType = ItemType.Combi;
+            BagItemOf("A").Btn_Select();
+            BagItemOf("B").Btn_Select();
+            Assert.True(Bag.ConatinsItem("A") && Bag.ConatinsItem("C"));
+            Assert.False(Bag.ConatinsItem("B"));
+            Assert.False(Bag.IsSelect());
+            Assert.Equal(1f, BagItemOf("A").m_IconTrans.localScale.x);
+        }
+
         [Fact]
         public void RightMove_WinsAfterTheDelay_SavesAndNextStartsTheFollowingMission()
         {
@@ -333,7 +358,16 @@ namespace Game.Tests
             Bag.Btn_Skip();
             Window_CW cw = GameRun.Window<Window_CW>(WindowName.Window_CW);
             Assert.True(IsOpen(cw));
-            cw.Btn_CWYes();                 //没有金币
+            cw.Btn_CWYes();                 //没有金币: 提示金币不足, 可去商店
+            Assert.False(box.m_LockOpend);
+            Assert.True(IsOpen(cw));
+            Assert.Equal(LanguageManager.Instance.GetText(((int)TextID.GoldNotEnough).ToString()), cw.m_CWContent.text);
+            cw.Btn_CWYes();
+            Assert.True(IsOpen(GameRun.Window<Window_Store>(WindowName.Window_Store)));
+
+            GameDataManager.SaveSetting("Gold", "5");   //不够 X10
+            Bag.Btn_Skip();
+            cw.Btn_CWYes();
             Assert.False(box.m_LockOpend);
 
             GameDataManager.SaveSetting("Gold", "10");
@@ -377,8 +411,11 @@ namespace Game.Tests
                 Assert.True(UIRoot.Instance.m_TopText.gameObject.activeSelf);
                 Assert.Equal(LanguageManager.Instance.GetText("120"), UIRoot.Instance.m_TopText.text);
                 Assert.True(click.m_ActiveFalse[0].activeSelf);
+                Assert.False(get.m_HideImages[0].raycastTarget);
+                click.m_ShowImages = get.m_HideImages;
                 BagItemOf("M1JianDao").Btn_Select();
                 click.OnPointerClick(tap);
+                Assert.True(get.m_HideImages[0].raycastTarget);
                 Assert.Equal(1, done);
                 Assert.False(click.m_ActiveFalse[0].activeSelf);
                 BagItemOf("M1JianDao").Btn_Select();            //再点一下: 取消选中
@@ -386,8 +423,14 @@ namespace Game.Tests
                 // 动画: 用掉物品, 动画播完后显示结果
                 OperationAnimaion anim = InScene<OperationAnimaion>("OperationAnimaion", true);
                 RectTransform moved = anim.m_ActiveTrue[0].GetComponent<RectTransform>();
-                anim.m_AnimInfos = new[] { new AnimationInfo { m_AnimType = AnimType.Move, m_Trans = moved, m_Value = new Vector3(100f, 0f, 0f), m_Time = 1f } };
+                anim.m_AnimInfos = new[] {
+                    new AnimationInfo { m_AnimType = AnimType.Move, m_Trans = moved, m_Value = new Vector3(100f, 0f, 0f), m_Time = 1f, m_Delay = 0.5f, m_CallBack = new LorneRa.EventTrigger() },
+                    new AnimationInfo { m_AnimType = AnimType.Rotate, m_Trans = moved, m_Value = new Vector3(0f, 0f, 90f), m_Time = 1f, m_CallBack = new LorneRa.EventTrigger() } };
+                int[] ended = new int[2];
+                anim.m_AnimInfos[0].m_CallBack.AddListener(() => ended[0]++);
+                anim.m_AnimInfos[1].m_CallBack.AddListener(() => ended[1]++);
                 anim.m_NeedSelectItemName = "M1JianDao";
+                anim.m_GetItemNames = new[] { "M23ChaTou" };
                 anim.m_DeleteItemNames = new[] { "M1JianDao" };
                 anim.m_OperationName = "CutLine";
                 GameRun.Wait(0.1f);
@@ -399,8 +442,12 @@ namespace Game.Tests
                 Assert.True(GameDataManager.GetOperation("CutLine"));
                 Assert.True(anim.m_ActiveFalse[0].activeSelf);
                 GameRun.Wait(1.1f);
+                Assert.Equal(new[] { 0, 1 }, ended);    //先结束的是没有延迟的旋转
+                GameRun.Wait(0.5f);
+                Assert.Equal(new[] { 1, 1 }, ended);
                 Assert.Equal(100f, moved.anchoredPosition.x, 3);
                 Assert.False(anim.m_ActiveFalse[0].activeSelf);
+                Assert.Single(Object.FindObjectsOfType<BagItem>(), b => b.m_Info != null && b.m_Info.m_ItemName == "M23ChaTou");
 
                 // 音效与显示时的飘字
                 ComponentSound sound = InScene<ComponentSound>("ComponentSound", true);

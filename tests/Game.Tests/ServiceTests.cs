@@ -36,6 +36,7 @@ namespace Game.Tests
             Assert.Empty(errors);
             Assert.Equal("Taptap", EVVANOR.ChannelName);
             Assert.True(IAPManager.Instance.m_Inited);
+            Assert.True(EVVANOR.Instance.IsSdkInit);
             Assert.InRange(long.Parse(IAPManager.GetIAPSetttingData("InstallTime")), before, before + 10);
         }
 

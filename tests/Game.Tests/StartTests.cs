@@ -53,11 +53,15 @@ namespace Game.Tests
             start.m_MissionSelectGo.SetActive(false);   // 场景里剧情与选关一开始都是隐藏的
             start.m_MissionStoryGo.SetActive(false);
 
+            Canvas own = start.m_Mission[0].GetComponent<Canvas>();
+            own.sortingOrder = 5;
+
             start.Btn_Start();
             Assert.True(start.m_MissionStoryGo.activeSelf);
             Assert.False(start.m_MissionSelectGo.activeSelf);
 
             GameRun.Wait(10f);
+            Assert.Equal(100, own.sortingOrder);
             Assert.Equal(LanguageManager.Instance.GetText("155"), start.NewbieSubtitles[0].text);
             Assert.False(start.m_MissionStoryGo.activeSelf);
             Assert.True(start.m_MissionSelectGo.activeSelf);
@@ -66,6 +70,7 @@ namespace Game.Tests
             start.Btn_MissionSelect(0);     // 引导指着的第一关, 再点一次就开始
             Assert.Equal(MissionName.Mission1, MissionManager.Instance.m_MissionNow.m_MissionName);
             Assert.True(GameDataManager.GetSetttingData("StartGuide"));
+            Assert.True(own != null && own.sortingOrder == 5 && !own.overrideSorting);
 
             GameManager.Instance.BackToStart();
             start.Btn_Back();
@@ -187,11 +192,11 @@ namespace Game.Tests
             Window_Setting setting = WindowManager.Instance.OpenWindow<Window_Setting>(WindowName.Window_Setting);
             setting.Btn_LanguageClick();
             Assert.Equal(2, GameDataManager.Language);
-            Assert.NotEqual("设定", setting.m_LanguageText.text);
+            Assert.NotEqual("中", setting.m_LanguageText.text);
             setting.Btn_LanguageClick();
             setting.Btn_LanguageClick();
             Assert.Equal(1, GameDataManager.Language);
-            Assert.Equal("设定", setting.m_LanguageText.text);
+            Assert.Equal("中", setting.m_LanguageText.text);
         }
 
         [Fact]

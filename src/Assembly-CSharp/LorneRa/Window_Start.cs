@@ -192,6 +192,10 @@ namespace LorneRa
             if (!GameDataManager.GetSetttingData("StartGuide"))
             {
                 m_MissionStoryGo.SetActive(true);
+                if (m_Tweener != null)
+                {
+                    m_Tweener.Kill();
+                }
                 m_Tweener = DOTween.Sequence().Insert(0, NewbieSubtitles[0].DOText(LanguageManager.Instance.GetText("155"), 7f).SetEase(Ease.Linear))
                     .Insert(8f, NewbieSubtitles[0].DOFade(1, 1).SetEase(Ease.Linear))
                     .SetAutoKill(false)
@@ -215,6 +219,13 @@ namespace LorneRa
         {
             SoundManager.Instance.PlayEffect(SoundName.common_button);
             m_MissionSelectGo.SetActive(false);
+            if (m_NowSelect >= 0)
+            {
+                m_Mission[m_NowSelect].rectTransform.DOKill();
+                m_Mission[m_NowSelect].rectTransform.DOScale(Vector3.one, 0.1f);
+            }
+            m_BeforeSelect = -1;
+            m_NowSelect = -2;
         }
 
         public void Btn_MissionSelect(int Missionindex)
@@ -242,7 +253,7 @@ namespace LorneRa
                 }
 
                 GameManager.Instance.StartMission((MissionName)m_NowSelect);
-                m_Mission[Missionindex].rectTransform.DOPause();
+                m_Mission[Missionindex].rectTransform.DOKill();
                 m_Mission[Missionindex].rectTransform.DOScale(Vector3.one, 0.1f);
                 m_NowSelect = -2;
                 m_BeforeSelect = -1;
@@ -259,7 +270,7 @@ namespace LorneRa
                 {
                     m_BeforeSelect = m_NowSelect;
                     m_NowSelect = Missionindex;
-                    m_Mission[m_BeforeSelect].rectTransform.DOPause();
+                    m_Mission[m_BeforeSelect].rectTransform.DOKill();
                     m_Mission[m_BeforeSelect].rectTransform.DOScale(Vector3.one, 0.1f);
                     m_Mission[Missionindex].rectTransform.DOScale(MScale, 0.5f).SetEase(Ease.Linear).SetLoops(-1, LoopType.Yoyo);
                 }
@@ -524,7 +535,7 @@ namespace LorneRa
             m_MissionSelectGo.SetActive(false);
             for (int i = 0; i < m_Mission.Length; i++)
             {
-                m_Mission[i].rectTransform.DOPause();
+                m_Mission[i].rectTransform.DOKill();
                 m_Mission[i].rectTransform.DOScale(Vector3.one, 0.1f);
             }
 

@@ -335,7 +335,7 @@ public class AdManager : MonoBehaviour
         {
             VIVOAdsMgr.ShowIntertertalAd();
         }
-        else if (UnityAdMgr.IsRewardAdLoadReady())
+        else if (UnityAdMgr.IsInterstitialLoadReady())
         {
             UnityAdMgr.ShowInterstitialAd();
         }

@@ -68,7 +68,7 @@ public class EVVANOR : MonoBehaviour
 
         AdManager.Instance.Init();
 
-        DelayCallAction.Instance.DelayStart(0.1f, () => { IsSdkInit = false; });
+        DelayCallAction.Instance.DelayStart(0.1f, () => { IsSdkInit = true; });
     }
 
     private void InChannelConfig()

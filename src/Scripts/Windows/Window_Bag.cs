@@ -230,6 +230,7 @@ namespace LorneRa
                     if (GetCombiInfo(Info, out TempInfo))
                     {
                         CmobiOrSplit(TempInfo, Item);
+                        m_SelectedItem = null;
                         return;
                     }                    
                 }
@@ -385,6 +386,7 @@ namespace LorneRa
             for( int i = 0 ; i < m_ItemList.Count ; i ++ )
             {
                 m_ItemList[i].Clear();
+                m_ItemPool.Push(m_ItemList[i]);
             }
 
             m_ItemList.Clear();
@@ -459,7 +461,10 @@ namespace LorneRa
                 m_SelectedItem = null;
             }
 
-            m_ItemList.Remove( Item );
+            if (!m_ItemList.Remove( Item ))
+            {
+                return;
+            }
             Item.Clear();
 
             m_ItemPool.Push( Item );

@@ -26,7 +26,6 @@ namespace LorneRa {
         protected Sequence m_Tweener;
         public CanvasGroup[] m_CanvasGroupShow;
         public CanvasGroup[] m_CanvasGroupHide;
-        int index = 0;
 
         void Start() {
             GenerateSequence();
@@ -44,6 +43,7 @@ namespace LorneRa {
                 .SetAutoKill(false)
                 .Pause();
             for (int i = 0; i < m_AnimInfos.Length; i++) {
+                int index = i;
                 switch (m_AnimInfos[i].m_AnimType) {
                     case AnimType.Move:
                         m_Tweener
@@ -52,53 +52,48 @@ namespace LorneRa {
                                 if (m_AnimInfos[index].m_CallBack != null) {
                                     m_AnimInfos[index].m_CallBack.Invoke();
                                 }
-                                index++;
                                 Debug.Log("Tweener Move OnComplete");
                             }));
                         break;
                     case AnimType.PunchRotate:
                         m_Tweener
-                        .Insert(m_AnimInfos[i].m_Delay, m_AnimInfos[i].m_Trans.DOPunchRotation(m_AnimInfos[i].m_Value, m_AnimInfos[i].m_Time, m_AnimInfos[i].m_Vibrato))
+                        .Insert(m_AnimInfos[i].m_Delay, m_AnimInfos[i].m_Trans.DOPunchRotation(m_AnimInfos[i].m_Value, m_AnimInfos[i].m_Time, m_AnimInfos[i].m_Vibrato)
                         .OnComplete(() => {
                             if (m_AnimInfos[index].m_CallBack != null) {
                                 m_AnimInfos[index].m_CallBack.Invoke();
                             }
-                            index++;
                             Debug.Log("Tweener PunchRotate OnComplete");
-                        });
+                        }));
                         break;
                     case AnimType.Rotate:
                         m_Tweener
-                        .Insert(m_AnimInfos[i].m_Delay, m_AnimInfos[i].m_Trans.DORotate(m_AnimInfos[i].m_Value, m_AnimInfos[i].m_Time, RotateMode.Fast))
+                        .Insert(m_AnimInfos[i].m_Delay, m_AnimInfos[i].m_Trans.DORotate(m_AnimInfos[i].m_Value, m_AnimInfos[i].m_Time, RotateMode.Fast)
                         .OnComplete(() => {
                             if (m_AnimInfos[index].m_CallBack != null) {
                                 m_AnimInfos[index].m_CallBack.Invoke();
                             }
-                            index++;
                             Debug.Log("Tweener Rotate OnComplete");
-                        });
+                        }));
                         break;
                     case AnimType.Jump:
                         m_Tweener
-                        .Insert(m_AnimInfos[i].m_Delay, m_AnimInfos[i].m_Trans.DOLocalJump(m_AnimInfos[i].m_Value, 50, 1, m_AnimInfos[i].m_Time))
+                        .Insert(m_AnimInfos[i].m_Delay, m_AnimInfos[i].m_Trans.DOLocalJump(m_AnimInfos[i].m_Value, 50, 1, m_AnimInfos[i].m_Time)
                         .OnComplete(() => {
                             if (m_AnimInfos[index].m_CallBack != null) {
                                 m_AnimInfos[index].m_CallBack.Invoke();
                             }
-                            index++;
                             Debug.Log("Tweener Jump OnComplete");
-                        });
+                        }));
                         break;
                     case AnimType.Fade:
                         m_Tweener
-                        .Insert(m_AnimInfos[i].m_Delay, m_AnimInfos[i].m_Image.DOFade(m_AnimInfos[i].m_Value.z, m_AnimInfos[i].m_Time))
+                        .Insert(m_AnimInfos[i].m_Delay, m_AnimInfos[i].m_Image.DOFade(m_AnimInfos[i].m_Value.z, m_AnimInfos[i].m_Time)
                         .OnComplete(() => {
                             if (m_AnimInfos[index].m_CallBack != null) {
                                 m_AnimInfos[index].m_CallBack.Invoke();
                             }
-                            index++;
                             Debug.Log("Tweener Fade OnComplete");
-                        });
+                        }));
                         break;
                     default:
                         break;
@@ -126,16 +121,14 @@ namespace LorneRa {
                 m_CanvasGroupShow[i].DOComplete();
                 m_CanvasGroupShow[i].DOFade(1, 1);
             }
-
-            Window_Bag bag = WindowManager.Instance.GetWindow<Window_Bag>(WindowName.Window_Bag);
-            for (int c = 0; c < m_GetItemNames.Length; c++) {
-                bag.GetItem(GameDataManager.GetItemInfo(m_GetItemNames[c]), true);
-            }
-            for (int c = 0; c < m_DeleteItemNames.Length; c++) {
-                bag.DeleteItem(m_DeleteItemNames[c]);
-            }
             if (m_EventTriggerCompleteTween != null) {
                 m_EventTriggerCompleteTween.Invoke();
+            }
+        }
+
+        void OnDestroy() {
+            if (m_Tweener != null) {
+                m_Tweener.Kill();
             }
         }
 

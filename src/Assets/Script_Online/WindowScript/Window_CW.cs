@@ -101,12 +101,13 @@ namespace LorneRa
             OpenCWYesNo();
             m_YesCallback = () =>
             {
-                if (GameDataManager.Gold >= 3)
+                if (GameDataManager.Gold >= Num)
                 {
                     YesCallBack.Invoke();
                 }
                 else
                 {
+                    Open();
                     m_CWTitleText.SetText(TextID.GoldNotEnough);
                     m_CWContent.SetText(TextID.GoldNotEnough);
                     OpenCWYesNo();
@@ -180,9 +181,9 @@ namespace LorneRa
 
         public void ShowInterAdTip(Action YesCallBack)
         {
+            OpenCWOk();
             m_CWContent.text = LanguageManager.Instance.GetText("188");
             m_CWOKText.text = LanguageManager.Instance.GetText("189");
-            OpenCWOk();
             m_YesCallback = () =>
             {
                 if (YesCallBack != null)

@@ -213,9 +213,7 @@ namespace LorneRa
         /// <param name="index"></param>
         public void Btn_LockClick(int index)
         {
-            //声音加载
-            SoundManager.Instance.PlayEffect(SoundName.common_button);
-            //打开解锁条件弹窗
+            //打开解锁条件弹窗（弹窗里播放按钮声音）
             Btn_LockPopOpen();
             //传递值
             SwitchLockPop(index);
@@ -227,8 +225,7 @@ namespace LorneRa
         /// <param name="index"></param>
         public void Btn_UnLockClick(int index)
         {
-            SoundManager.Instance.PlayEffect(SoundName.common_button);
-            //打开已解锁界面
+            //打开已解锁界面（弹窗里播放按钮声音）
             Btn_UnLockPopOpen();
             //转换值
             SwitchUnLockPop(index);

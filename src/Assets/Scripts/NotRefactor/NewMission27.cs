@@ -140,6 +140,10 @@ namespace LorneRa
             int firstNumber = random.Next(0, 10);
             int secondNumber = random.Next(0, 10);
             int error= random.Next(5, 25);
+            while (error == firstNumber + secondNumber)
+            {
+                error = random.Next(5, 25);
+            }
             BoyNumber[0].text = firstNumber.ToString();
             BoyNumber[1].text = secondNumber.ToString();
             if (right % 2 == 0)

@@ -25,7 +25,9 @@ namespace LorneRa
             GameObject cameraGo = new GameObject("Main Camera");
             cameraGo.tag = "MainCamera";
             cameraGo.AddComponent<Camera>();
-            new GameObject("EventSystem").AddComponent<EventSystem>();
+            GameObject eventSystemGo = new GameObject("EventSystem");
+            eventSystemGo.AddComponent<EventSystem>();
+            eventSystemGo.AddComponent<StandaloneInputModule>();
 
             GameObject root = Instantiate(Resources.Load<GameObject>("UIRoot"));
             root.name = "UIRoot";

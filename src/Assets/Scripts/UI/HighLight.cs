@@ -17,6 +17,9 @@ namespace LorneRa
 
         private Action m_CallBack;
         private Canvas m_AddCanvas;
+        private bool m_HadCanvas;       //物体原有的 Canvas: 移除时只复原排序
+        private bool m_OldOverrideSorting;
+        private int m_OldSortingOrder;
 
         public void ShowHighLight()
         {
@@ -58,10 +61,13 @@ namespace LorneRa
         public void AddCanvas(GameObject Go, int SortingOrder)
         {
             m_AddCanvas = Go.GetComponent<Canvas>();
+            m_HadCanvas = m_AddCanvas != null;
             if (m_AddCanvas == null)
             {
                 m_AddCanvas = Go.AddComponent<Canvas>();
             }
+            m_OldOverrideSorting = m_AddCanvas.overrideSorting;
+            m_OldSortingOrder = m_AddCanvas.sortingOrder;
             m_AddCanvas.overrideSorting = true;
             m_AddCanvas.sortingOrder = SortingOrder;
         }
@@ -70,7 +76,15 @@ namespace LorneRa
         {
             if (m_AddCanvas != null)
             {
-                Destroy(m_AddCanvas);
+                if (m_HadCanvas)
+                {
+                    m_AddCanvas.overrideSorting = m_OldOverrideSorting;
+                    m_AddCanvas.sortingOrder = m_OldSortingOrder;
+                }
+                else
+                {
+                    Destroy(m_AddCanvas);
+                }
                 m_AddCanvas = null;
             }
         }

@@ -52,7 +52,7 @@ namespace LorneRa
             }            
             else
             {
-                GameDataManager.GamePause(PauseMask.Window, true);
+                GameDataManager.GamePause(PauseMask.Window, false);
             }
            
         }

@@ -65,7 +65,7 @@ namespace LorneRa
                     break;
             }                                            
             LanguageManager.Instance.GetLanguageInfo();
-            m_LanguageText.text = LanguageManager.Instance.GetText("100");
+            m_LanguageText.text = LanguageManager.Instance.GetText("10000");
         }
 
     }

@@ -134,7 +134,7 @@ namespace Norvario.SDK
             {
                 ret += ts.Hours;
             }
-            if (ts.Minutes > 0)
+            if (ts.Minutes > 0 || ret.Length > 0)
             {
                 if (ret.Length > 0) ret += ":";
 
@@ -193,7 +193,7 @@ namespace Norvario.SDK
         {
             try
             {
-                FileStream fs = new FileStream(file, System.IO.FileMode.Open);
+                FileStream fs = new FileStream(file, System.IO.FileMode.Open, FileAccess.Read);
                 System.Security.Cryptography.MD5 md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
                 byte[] retVal = md5.ComputeHash(fs);
                 fs.Close();

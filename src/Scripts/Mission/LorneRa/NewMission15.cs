@@ -158,7 +158,7 @@ namespace LorneRa
 
             DelayStart(1.0f, () =>
             {
-                WomanImage[4].SetActive(false);
+                WomanImage[0].SetActive(false);
                 WomanImage[2].SetActive(true);
             });
             

@@ -117,11 +117,12 @@ public static class ExtendClass
     }
 
     /// <summary>
-    /// 显示：激活并淡入，返回动画
+    /// 显示：激活并淡入，恢复点击，返回动画
     /// </summary>
     public static Tweener Show(this Image image)
     {
         image.gameObject.SetActive(true);
+        image.raycastTarget = true;
         return image.DOFade(1f, 1f);
     }
 

@@ -326,6 +326,7 @@ namespace LorneRa
         {
             nowIndex = nowMisAreadyBuyTipIDs.Count - 1;
             ShowImage(nowIndex);
+            SetPageNumber(nowIndex);
 
             //去除遮挡
             Color color = m_MaskImage.color;
@@ -398,6 +399,10 @@ namespace LorneRa
                     m_BtnPreImage.gameObject.SetActive(false);
                 }
                 m_videoImage.SetActive(false);
+            }
+            else
+            {
+                nowIndex = 0;
             }
             SetPageNumber(nowIndex);
         }

@@ -26,7 +26,7 @@ public class TTAdsMgr : MonoBehaviour
         TTAdConfig config = Resources.Load<TTAdConfig>(ConfigValue);
         if (config == null)
         {
-            if (string.IsNullOrEmpty(ConfigValue))
+            if (string.IsNullOrEmpty(channerName))
             {
                 Debug.LogError("===当前渠道为空请检查渠道配置是否正确===");
             }
@@ -44,7 +44,7 @@ public class TTAdsMgr : MonoBehaviour
     }
     public static bool IsRewardAdLoadReady()
     {
-        return m_TTAd.IsRewardAdOk();
+        return m_TTAd != null && m_TTAd.IsRewardAdOk();
     }
     
     public static void ShowBannerAd()
@@ -84,20 +84,20 @@ public class TTAdsMgr : MonoBehaviour
     #region 获取广告状态
     public static bool IsBannerLoadReady()
     {
-        return m_TTAd.IsBannerReady();
+        return m_TTAd != null && m_TTAd.IsBannerReady();
     }
     public static bool IsInterstitialLoadReady()
     {
-        return m_TTAd.IsInterAdOk();
+        return m_TTAd != null && m_TTAd.IsInterAdOk();
     }
 
     public static bool IsFullScreenVideoAdReady()
     {
-        return m_TTAd.IsFullScreenVideoAdReady();
+        return m_TTAd != null && m_TTAd.IsFullScreenVideoAdReady();
     }
     public static bool IsCubeAdLoadReady()
     {
-        return m_TTAd.IsCubeReady();
+        return m_TTAd != null && m_TTAd.IsCubeReady();
     }
 
     public static void ShowExpressFeedAd()
@@ -111,7 +111,7 @@ public class TTAdsMgr : MonoBehaviour
     }
     public static bool IsExpressFeedReady()
     {
-        return m_TTAd.IsExpressFeedReady();
+        return m_TTAd != null && m_TTAd.IsExpressFeedReady();
     }
     #endregion
 

@@ -25,7 +25,7 @@ public class UnityAdMgr : MonoBehaviour, IUnityAdsListener
         UnityAdsConfig config = Resources.Load<UnityAdsConfig>(ConfigValue);
         if (config == null)
         {
-            if (string.IsNullOrEmpty(ConfigValue))
+            if (string.IsNullOrEmpty(channerName))
             {
                 Debug.LogError("===当前渠道为空请检查渠道配置是否正确===");
             }
