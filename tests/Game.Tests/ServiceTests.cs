@@ -78,8 +78,8 @@ namespace Game.Tests
                 Assert.False(ads.IsBannerReady() || ads.IsCubeReady() || ads.IsInterAdOk()
                     || ads.IsFullScreenVideoAdReady() || ads.IsExpressFeedReady());
                 ads.ShowBannerAd();
-                ads.ShowClueAd();
-                ads.HideClueAd();
+                ads.ShowCubeAd();
+                ads.HideCubeAd();
                 ads.HideBannerAd();
                 ads.ShowInterstitialAd();
                 ads.ShowFullScreenVideoAd();

@@ -13,8 +13,8 @@ public interface IAdInterface
     void HideBannerAd();
 
     bool IsCubeReady();
-    void ShowClueAd();
-    void HideClueAd();
+    void ShowCubeAd();
+    void HideCubeAd();
 
     bool IsInterAdOk();
     bool IsInterAd_WaitTimeOk();

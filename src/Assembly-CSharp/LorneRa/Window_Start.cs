@@ -44,7 +44,7 @@ namespace LorneRa
         public GameObject m_MissionStoryGo;
         public Text[] NewbieSubtitles;
         private Sequence m_Tweener;
-        private Sequence quence;
+        private Sequence m_GiftSequence;
         private int haveMissStar;
         private int TurnNumber;
         private bool IsMove;
@@ -84,7 +84,7 @@ namespace LorneRa
                 m_MissionLockText[i].text = m_MissUnlockNeed[i].ToString();
             }
 
-            quence = DOTween.Sequence()
+            m_GiftSequence = DOTween.Sequence()
                 .Insert(0, Gift.DOScale(new Vector3(2f, 2f, 1f), 1f))
                 .Insert(1f, Gift.DOScale(new Vector3(2f, 2f, 1f), 0.5f))
                 .Insert(1.5f, Gift.DOScale(new Vector3(2.5f, 2.5f, 1f), 0.3f))
@@ -586,7 +586,7 @@ namespace LorneRa
             GiftPhoto.sprite = GiftPhotoSprite[index];
             GiftPhoto.SetNativeSize();
             GiftPanel.SetActive(true);
-            quence.Restart();
+            m_GiftSequence.Restart();
         }
 
         public void Btn_Test()

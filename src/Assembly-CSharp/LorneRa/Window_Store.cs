@@ -71,17 +71,17 @@ namespace LorneRa
                 if (PlayerPrefs.HasKey("AdCellTime"))
                 {
                     Debug.Log("已有");
-                    long Time = (long)(DateTime.Now - new DateTime(1970, 1, 1)).TotalSeconds;
-                    long EndTime = long.Parse(PlayerPrefs.GetString("AdCellTime", "0"));
-                    if (EndTime <= 0)
+                    long NowTime = (long)(DateTime.Now - new DateTime(1970, 1, 1)).TotalSeconds;
+                    long StartTime = long.Parse(PlayerPrefs.GetString("AdCellTime", "0"));
+                    if (StartTime <= 0)
                     {
-                        PlayerPrefs.SetString("AdCellTime", Time.ToString());
+                        PlayerPrefs.SetString("AdCellTime", NowTime.ToString());
                         m_WaitTime = 3600;
                     }
                     else
                     {
-                        long CurrentTime = Time - EndTime;
-                        m_WaitTime = (int)(3600 - CurrentTime);
+                        long PassedTime = NowTime - StartTime;
+                        m_WaitTime = (int)(3600 - PassedTime);
                         if (m_WaitTime < 0)
                         {
                             PlayerPrefs.SetString("AdCellTime", "0");
@@ -91,8 +91,8 @@ namespace LorneRa
                 else
                 {
                     Debug.Log("没有");
-                    long Time = (long)(DateTime.Now - new DateTime(1970, 1, 1)).TotalSeconds;
-                    PlayerPrefs.SetString("AdCellTime", Time.ToString());
+                    long NowTime = (long)(DateTime.Now - new DateTime(1970, 1, 1)).TotalSeconds;
+                    PlayerPrefs.SetString("AdCellTime", NowTime.ToString());
                     m_WaitTime = 3600;
                 }
             }      

@@ -268,7 +268,7 @@ public class AdManager : MonoBehaviour
     /// <summary>
     /// 显示广告2 方形
     /// </summary>
-    public void ShowClueAd()
+    public void ShowCubeAd()
     {
          Debug.Log("-------------------------显示 中间方形广告-------------");
         if (IsCubeReady())
@@ -296,7 +296,7 @@ public class AdManager : MonoBehaviour
     /// <summary>
     /// 关闭广告2
     /// </summary>
-    public void HideClueAd()
+    public void HideCubeAd()
     {
         Debug.Log("-------------------------隐藏 中间方形广告-------------");
         TTAdsMgr.HideCubeAd();
@@ -424,29 +424,29 @@ public class AdManager : MonoBehaviour
 
     public bool CanShowPause()
     {
-        bool IsBlock = true;
+        bool CanShow = true;
 
         if (IAPManager.Instance.m_IsPurchasing)
         {
-            IsBlock = false;
+            CanShow = false;
         }
 
         if (Instance.m_IsInterstitial)
         {
-            IsBlock = false;
+            CanShow = false;
         }
 
         if (!TTAdsMgr.Instance.IsInitOk)
         {
-            IsBlock = false;
+            CanShow = false;
         }
 
         if (NoNetWorkTipObj != null && NoNetWorkTipObj.activeInHierarchy)
         {
-            IsBlock = false;
+            CanShow = false;
         }
 
-        return IsBlock;
+        return CanShow;
     }
 
     #endregion

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 [Serializable]
-public class Define1
+public class Define
 {
     public string name;
     public string describe;
@@ -13,24 +13,24 @@ public class Define1
 [Serializable]
 public class ChannelConfig
 {
-    public List<Channel1> ChannelList = new List<Channel1>();
+    public List<Channel> ChannelList = new List<Channel>();
     public int currentChooseIndex = 0;
 
     public ChannelConfig(ChannelConfig allChanel)
     {
-        ChannelList = new List<Channel1>(allChanel.ChannelList);
+        ChannelList = new List<Channel>(allChanel.ChannelList);
         currentChooseIndex = allChanel.currentChooseIndex;
     }
 }
 
 [Serializable]
-public class Channel1
+public class Channel
 {
     public string channelName;
-    public List<Define1> lisDefaultDefine = new List<Define1>();
-    public List<Define1> lisCurrentDefine = new List<Define1>();
+    public List<Define> lisDefaultDefine = new List<Define>();
+    public List<Define> lisCurrentDefine = new List<Define>();
 
-    public bool Contains(List<Define1> lis, Define1 define)
+    public bool Contains(List<Define> lis, Define define)
     {
         bool IsContains = false;
         for (int i = 0; i < lis.Count; i++)
@@ -45,7 +45,7 @@ public class Channel1
         return IsContains;
     }
 
-    public void RemoveDefine(List<Define1> lis, Define1 define)
+    public void RemoveDefine(List<Define> lis, Define define)
     {
         for (int i = 0; i < lis.Count; i++)
         {

@@ -90,7 +90,7 @@ public class EVVANOR : MonoBehaviour
         {
             int ChannheConfigIndex = allChanel.currentChooseIndex;
 
-            Channel1 chanel = allChanel.ChannelList.Count > ChannheConfigIndex ? allChanel.ChannelList[ChannheConfigIndex] : null;
+            Channel chanel = allChanel.ChannelList.Count > ChannheConfigIndex ? allChanel.ChannelList[ChannheConfigIndex] : null;
 
             if (chanel != null)
             {

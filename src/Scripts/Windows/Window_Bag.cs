@@ -686,7 +686,7 @@ namespace LorneRa
             BtnSetting.SetActive(false);
         }
 
-        public void OpenPropInfo( string m_PropName )
+        public void OpenPropInfo( string PropName )
         {
             if (!m_PropCloseMask.enabled)
             {
@@ -698,9 +698,9 @@ namespace LorneRa
                 GameDataManager.GamePause(0, true);
             }
 
-            m_PropText.text = LanguageManager.Instance.GetText( m_PropName );
+            m_PropText.text = LanguageManager.Instance.GetText( PropName );
             
-            m_PropImage.sprite = AssetBundleManager.Instance.LoadAsset<Sprite>(AssetBundleNames.shoponlinetextures, m_PropName);
+            m_PropImage.sprite = AssetBundleManager.Instance.LoadAsset<Sprite>(AssetBundleNames.shoponlinetextures, PropName);
 
         }
 
@@ -764,17 +764,17 @@ namespace LorneRa
 
             for (int i = 0; i < results.Count; i++)
             {
-                Button script = results[i].gameObject.GetComponent<Button>();
-                if (script != null && script.enabled == true)
+                Button button = results[i].gameObject.GetComponent<Button>();
+                if (button != null && button.enabled == true)
                 {
-                    script.onClick.Invoke();
+                    button.onClick.Invoke();
                     return;
                 }
 
-                OperationItem script2 = results[i].gameObject.GetComponent<OperationItem>();
-                if( script2 != null && script2.enabled == true )
+                OperationItem operationItem = results[i].gameObject.GetComponent<OperationItem>();
+                if( operationItem != null && operationItem.enabled == true )
                 {
-                    script2.OnPointerClick(data);
+                    operationItem.OnPointerClick(data);
                     return;
                 }
             }

@@ -359,7 +359,7 @@ namespace LorneRa
             });
         }
 
-        void BuyResult(int ID, bool isSuss, IAPResult m_iapItem)
+        void BuyResult(int ID, bool isSuss, IAPResult iapResult)
         {
             if (isSuss)
             {

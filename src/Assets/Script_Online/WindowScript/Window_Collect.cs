@@ -166,7 +166,7 @@ namespace LorneRa
             Window_Result tmpResult = WindowManager.Instance.GetWindow<Window_Result>(WindowName.Window_Result);
             if (tmpResult != null && tmpResult.gameObject.activeInHierarchy && !GameDataManager.IsWhiteBag && GameDataManager.m_Platform != GamePlatform.Oppo && GameDataManager.m_Platform != GamePlatform.Vivo)
             {
-                AdManager.Instance.ShowClueAd();
+                AdManager.Instance.ShowCubeAd();
             }
         }
         /// <summary>

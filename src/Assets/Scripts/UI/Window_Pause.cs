@@ -18,7 +18,7 @@ namespace LorneRa
 
             GameDataManager.GamePause(PauseMask.Window,true);
             AdManager.Instance.HideBannerAd();
-            AdManager.Instance.ShowClueAd();
+            AdManager.Instance.ShowCubeAd();
 
             title.text = LanguageManager.Instance.GetText("141");
             
@@ -28,7 +28,7 @@ namespace LorneRa
         {
             SoundManager.Instance.PlayEffect(SoundName.common_button);
             base.Close();
-            AdManager.Instance.HideClueAd();
+            AdManager.Instance.HideCubeAd();
             AdManager.Instance.ShowBannerAd();
             Window_AlreadyBuyTip window_AlreadyBuyTip = WindowManager.Instance.GetWindow<Window_AlreadyBuyTip>(WindowName.Window_AlreadyBuyTip);
             if (window_AlreadyBuyTip != null && window_AlreadyBuyTip.gameObject.activeInHierarchy)

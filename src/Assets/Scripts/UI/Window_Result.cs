@@ -52,7 +52,7 @@ namespace LorneRa
         
 
         
-        Sequence quence;
+        Sequence m_GoldSequence;
         
         public override void Init(WindowName Name)
         {
@@ -75,7 +75,7 @@ namespace LorneRa
 
             
 
-            quence = DOTween.Sequence().Insert(0.5f, Gold.DOAnchorPosY(20f, 0.5f)).SetAutoKill(false).Pause();
+            m_GoldSequence = DOTween.Sequence().Insert(0.5f, Gold.DOAnchorPosY(20f, 0.5f)).SetAutoKill(false).Pause();
             
         }
 
@@ -99,7 +99,7 @@ namespace LorneRa
         public override void Close()
         {
             base.Close();
-            AdManager.Instance.HideClueAd();
+            AdManager.Instance.HideCubeAd();
             NewImage.enabled = false;
         }
 
@@ -109,9 +109,9 @@ namespace LorneRa
         public void Success()
         {
 
-            quence.Restart(true);
+            m_GoldSequence.Restart(true);
             AdManager.Instance.HideBannerAd();
-            AdManager.Instance.ShowClueAd();
+            AdManager.Instance.ShowCubeAd();
             StartTalkingData.TalkingDataSuccess();
             if (GameDataManager.IsOpenSound)
             {
@@ -149,7 +149,7 @@ namespace LorneRa
         public void Failed()
         {
             AdManager.Instance.HideBannerAd();
-            AdManager.Instance.ShowClueAd();
+            AdManager.Instance.ShowCubeAd();
             m_ResultGos[1].SetActive(true);
             m_ResultGos[0].SetActive(false);
             PassLevelPanel.SetActive(false);
@@ -180,7 +180,7 @@ namespace LorneRa
                 }
                 else
                 {
-                    AdManager.Instance.HideClueAd();
+                    AdManager.Instance.HideCubeAd();
                     WindowManager.Instance.OpenWindow<Window_CW>(WindowName.Window_CW).ResultStarNotEnough();
                 }
             }
@@ -221,7 +221,7 @@ namespace LorneRa
         public void PassAllLevel()
         {
             AdManager.Instance.HideBannerAd();
-            AdManager.Instance.HideClueAd();
+            AdManager.Instance.HideCubeAd();
             
 
             if(GameDataManager.m_Platform == GamePlatform.Google || GameDataManager.m_Platform == GamePlatform.Ios)
@@ -263,7 +263,7 @@ namespace LorneRa
 
         public void Btn_Collect()
         {
-            AdManager.Instance.HideClueAd();
+            AdManager.Instance.HideCubeAd();
             NewImage.enabled = false;
             WindowManager.Instance.OpenWindow<Window_Collect>(WindowName.Window_Collect).Btn_UnLockClick(ClickFail);
         }
@@ -289,13 +289,13 @@ namespace LorneRa
         /// <summary>
         /// 判断是哪一关失败，播放点亮动画
         /// </summary>
-        /// <param name="m_OperationName"></param>
-        public void WhichFail(string m_OperationName)
+        /// <param name="OperationName"></param>
+        public void WhichFail(string OperationName)
         {
             FailIndex = 0;
             for (int i = 0; i < m_FailOperationName.Length; i++)
             {
-                if (m_FailOperationName[i] == m_OperationName)
+                if (m_FailOperationName[i] == OperationName)
                 {
                     FailIndex = i;
                     break;

@@ -20,16 +20,16 @@ namespace LorneRa
 
         public void Btn_AddOpera()
         {
-	        SetOperation++;
+	        clickAddOpera++;
 
-	        if (SetOperation > 2)
+	        if (clickAddOpera > 2)
 	        {
 		        AddTipOperation("M17PickItem");
 	        }
         }
         
         private int ManPos;
-        private int SetOperation;
+        private int clickAddOpera;
         
         public void Btn_SewingMachine()
         {

@@ -129,10 +129,10 @@ public static class ExtendClass
     /// <summary>
     /// 隐藏：淡出，返回动画（物体保持激活）
     /// </summary>
-    /// <param name="b">true: 隐藏后不再接收点击（raycastTarget = false）；false: 保留点击</param>
-    public static Tweener Hide(this Image image, bool b = true)
+    /// <param name="disableClick">true: 隐藏后不再接收点击（raycastTarget = false）；false: 保留点击</param>
+    public static Tweener Hide(this Image image, bool disableClick = true)
     {
-        if (b)
+        if (disableClick)
         {
             image.raycastTarget = false;
         }

@@ -25,7 +25,7 @@ namespace LorneRa
 
         public Image Mask;
 
-        private Vector3[] m_Tween = new Vector3[5];
+        private Vector3[] m_Path = new Vector3[5];
 
         private List<int> TVNumber = new List<int>();
         private int number;
@@ -34,11 +34,11 @@ namespace LorneRa
 
         private void Start()
         {
-            m_Tween[0] = new Vector3(-180, 177);
-            m_Tween[1] = new Vector3(-130, 140);
-            m_Tween[2] = new Vector3(-195, 110);
-            m_Tween[3] = new Vector3(-115, 86);
-            m_Tween[4] = new Vector3(-180, 50);
+            m_Path[0] = new Vector3(-180, 177);
+            m_Path[1] = new Vector3(-130, 140);
+            m_Path[2] = new Vector3(-195, 110);
+            m_Path[3] = new Vector3(-115, 86);
+            m_Path[4] = new Vector3(-180, 50);
 
 
             Bag.MissTime.TimeReset(60);
@@ -186,7 +186,7 @@ namespace LorneRa
                 ManImage[0].SetActive(false);
                 ManImage[1].SetActive(true);
 
-                FlyLottery.DOLocalPath(m_Tween, 2, PathType.Linear, PathMode.Full3D, 10, null).SetEase(Ease.Linear);
+                FlyLottery.DOLocalPath(m_Path, 2, PathType.Linear, PathMode.Full3D, 10, null).SetEase(Ease.Linear);
 
                 SoundManager.Instance.PlayEffect(SoundName.effect_ManCry);
                 Fail(3f, operationName);

@@ -16,15 +16,15 @@ namespace LorneRa
 		public Image ComputerScreen;
 		public Image[] NetLine;
 		public Image FastMan;
-		int SetOperation;
+		int clickAddOpera;
 		int index;
 		int clickNetLine;
 		int click;
 
 		public void Btn_AddOpera()
 		{
-			SetOperation++;
-			if (SetOperation > 1)
+			clickAddOpera++;
+			if (clickAddOpera > 1)
 			{
 				AddTipOperation("M6PickItem");
 			}

@@ -536,18 +536,18 @@ namespace LorneRa
         {
             bool isCanBuy = true;
             string[] conditions = TipManager.Instance.GetTipInfoByID(ID).Condition.Split(',');
-            bool allSetting = false;
+            bool hasUnmetCondition = false;
             for (int i = 0; i < conditions.Length; i++)
             {
 
                 if (!GameDataManager.GetOperation(conditions[i]))
                 {//条件中有没有打开的操作
-                    allSetting = true;
+                    hasUnmetCondition = true;
                     break;//跳出循环
                 }
 
             }
-            if (!allSetting)
+            if (!hasUnmetCondition)
             {
                 isCanBuy = false;
             }

@@ -87,7 +87,7 @@ public class TTAD_Android : IAdInterface
 #endif
         return bReady;
     }
-    public void ShowClueAd()
+    public void ShowCubeAd()
     {
 #if UNITY_ANDROID
         if (Application.platform != RuntimePlatform.Android)
@@ -96,7 +96,7 @@ public class TTAD_Android : IAdInterface
 #endif
     }
     
-    public void HideClueAd()
+    public void HideCubeAd()
     {
 #if UNITY_ANDROID
         if (Application.platform != RuntimePlatform.Android)

@@ -73,12 +73,12 @@ public class TTAdsMgr : MonoBehaviour
     }
     public static void ShowCubeAd()
     {
-        m_TTAd?.ShowClueAd();
+        m_TTAd?.ShowCubeAd();
     }
 
     public static void HideCubeAd()
     {
-        m_TTAd?.HideClueAd();
+        m_TTAd?.HideCubeAd();
     }
 
     #region 获取广告状态

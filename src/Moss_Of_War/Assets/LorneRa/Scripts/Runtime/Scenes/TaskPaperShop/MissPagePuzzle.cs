@@ -67,17 +67,17 @@ namespace LorneRa
             }
         }
 
-        bool IsMissSucc( int x, int y)
+        bool IsMissSucc( int StartIndex, int EndIndex)
         {
             int SuccCount = 0;
-            for (int i = x; i < y; i++)
+            for (int i = StartIndex; i < EndIndex; i++)
             {
                 if (GameDataManager.GetSetttingData("MissionSucc" + i))
                 {
                     SuccCount++;
                 }
             }
-            if (SuccCount == y - x)
+            if (SuccCount == EndIndex - StartIndex)
             {
                 return true;
             }
