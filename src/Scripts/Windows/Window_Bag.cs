@@ -608,7 +608,7 @@ namespace LorneRa
 
         public void Btn_CloseSetting()
         {
-            GameDataManager.GamePause(1, true);
+            GameDataManager.GamePause(PauseMask.Window, true);
             SettingBG.SetActive(false);
         }
 
@@ -619,7 +619,7 @@ namespace LorneRa
 
             GameManager.Instance.StartMission(MissionManager.Instance.m_MissionNow.m_MissionName);
 
-            GameDataManager.GamePause(1, true);
+            GameDataManager.GamePause(PauseMask.Window, true);
         }
 
         public void Btn_MoreGame()
@@ -707,7 +707,7 @@ namespace LorneRa
         public void ClosePropInfo()
         {
             {
-                GameDataManager.GamePause(1, true);
+                GameDataManager.GamePause(PauseMask.Window, true);
             }
 
             AddProp(PropInfo, true );

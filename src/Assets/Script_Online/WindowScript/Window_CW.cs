@@ -144,8 +144,7 @@ namespace LorneRa
                 {
                     if (isSucc)
                     {
-                        Action PrepareSkip = YesSkip;
-                        PrepareSkip.Invoke();
+                        YesSkip.Invoke();
                         Debug.Log("跳过成功");
                     }
                 });
@@ -171,11 +170,11 @@ namespace LorneRa
             {
                 StartTalkingData.TalkingDataFailed();
                 GameManager.Instance.BackToStart();
-                GameDataManager.GamePause(1, true);
+                GameDataManager.GamePause(PauseMask.Window, true);
             };
             m_CancelCallback = () =>
             {
-                GameDataManager.GamePause(1, true);
+                GameDataManager.GamePause(PauseMask.Window, true);
             };
         }
 
@@ -342,7 +341,7 @@ namespace LorneRa
         public void ShowBuyAllTips()
         {
             iapItem = IAPManager.Instance.GetIAPItemByID(m_ID);
-            m_CWContent.text = LanguageManager.Instance.GetText("164").ToString().Replace("[num]", IAPManager.Instance.GetProdectPrice(m_ID).ToString());
+            m_CWContent.text = LanguageManager.Instance.GetText("164").Replace("[num]", IAPManager.Instance.GetProdectPrice(m_ID).ToString());
             OpenCWYesNo();
             m_YesCallback = () =>
             {

@@ -349,7 +349,7 @@ namespace LorneRa
         private void SwitchUnLockPop(int CollectIndex)
         {
             UnlockPopCollect.sprite = AssetBundleManager.Instance.LoadAsset<Sprite>(AssetBundleNames.shoponlinetextures, "收集_" + (CollectIndex + 1));
-            UnLockText.text = LanguageManager.Instance.GetText(("Ach_" + CollectIndex).ToString());
+            UnLockText.text = LanguageManager.Instance.GetText("Ach_" + CollectIndex);
         }
 
         /// <summary>
@@ -361,9 +361,9 @@ namespace LorneRa
 
             LockTipText.text = LanguageManager.Instance.GetText("177");
             CanUnLockText.text = LanguageManager.Instance.GetText("171");
-            LockText.text = LanguageManager.Instance.GetText(("Ach_" + CollectIndex).ToString());
-            UnlockConditions.text = LanguageManager.Instance.GetText(("AchGet_" + CollectIndex).ToString());
-            CanUnLockNumber.text = LanguageManager.Instance.GetText(("AchGetMiss_" + CollectIndex).ToString());
+            LockText.text = LanguageManager.Instance.GetText("Ach_" + CollectIndex);
+            UnlockConditions.text = LanguageManager.Instance.GetText("AchGet_" + CollectIndex);
+            CanUnLockNumber.text = LanguageManager.Instance.GetText("AchGetMiss_" + CollectIndex);
             WhichLook = CollectIndex;
             
             if (GameDataManager.GetSetttingData("LookTipCollect" + CollectIndex))

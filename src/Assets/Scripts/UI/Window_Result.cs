@@ -165,7 +165,7 @@ namespace LorneRa
             
             int MissionIndex = (int)MissionManager.Instance.m_MissionNow.m_MissionName + 1;
 
-            if (MissionIndex >= 15) //检测昸石 特定
+            if (MissionIndex >= 15) //检测星星 特定关卡
             {
                 if (GameDataManager.Mission >= MissionIndex)
                 {

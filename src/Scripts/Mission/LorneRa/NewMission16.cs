@@ -32,7 +32,7 @@ namespace LorneRa
 
 		private int number;
 		private int WorkNumber;
-		private int WhichWork;  // 1 3
+		private int WhichWork;  // 1~3
 
 		public void Btn_PickItem()
 		{

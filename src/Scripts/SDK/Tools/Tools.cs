@@ -70,7 +70,7 @@ namespace Norvario.SDK
         /// <returns></returns>
         public static Color GetColor(int r, int g, int b, int a)
         {
-            return GetColor((float)(r / 255.0f), (float)(g / 255.0f), (float)(b / 255.0f), (float)(a / 255.0f));
+            return GetColor(r / 255.0f, g / 255.0f, b / 255.0f, a / 255.0f);
         }
         /// <summary>
         /// 时间戳

@@ -26,7 +26,7 @@ namespace LorneRa
 
         public void Btn_Child()
         {
-            if (Bag.IsSelect("M4ZuoYeBen"))
+            if (Bag.IsSelect(ItemName.M4ZuoYeBen))
             {
                 if (index == 1)
                 {

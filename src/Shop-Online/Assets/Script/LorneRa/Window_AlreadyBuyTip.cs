@@ -85,15 +85,14 @@ namespace LorneRa
 
             GameDataManager.GamePause(0);
 
-            int id = (int)MissionManager.Instance.m_MissionNow.m_MissionName + 1;
-            m_MissionId = id;
+            m_MissionId = (int)MissionManager.Instance.m_MissionNow.m_MissionName + 1;
             ShowTyep();
 
         }
         public override void Close()
         {
             base.Close();
-            GameDataManager.GamePause(1);
+            GameDataManager.GamePause(PauseMask.Window);
 
             nowIndex = 0;
             infoCount = 0;

@@ -47,7 +47,7 @@ public class UnityAdMgr : MonoBehaviour, IUnityAdsListener
 
     public static void ShowInterstitialAd()
     {
-        // // Check if UnityAds ready before calling Show method:
+        // Check if UnityAds ready before calling Show method:
         if (Advertisement.IsReady())
         {
             Advertisement.Show();
